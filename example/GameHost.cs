@@ -1,0 +1,179 @@
+// The host's part: registers the scenes, runs frames of 1/30 s and turns typed commands into
+// touches, tilts and NGUI button presses; `show` and `prefs` print what a player would see.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using UnityEngine;
+using UnityEngine.Hosting;
+
+public class GameHost
+{
+	public const float FrameSeconds = 1f / 30f;
+
+	readonly TextWriter output;
+
+	public GameHost (string prefsPath, TextWriter output)
+	{
+		this.output = output;
+		Host.Reset();
+		Host.Log = output;
+		Host.PrefsPath = prefsPath;
+		Scenes.Register();
+	}
+
+	public bool QuitRequested { get { return Host.QuitRequested; } }
+
+	public bool Start (string scene) { return Host.LoadScene(scene); }
+
+	/// <summary>Runs one typed command; a mistake is reported and changes nothing.</summary>
+	public void Execute (string line)
+	{
+		string[] words = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0) return;
+		float x, z;
+		switch (words[0]) {
+		case "wait":
+			if (words.Length == 2 && TryNumber(words[1], out x)) Wait(x);
+			else output.WriteLine("Usage: wait SECONDS");
+			break;
+		case "tap":
+			if (words.Length == 3 && TryNumber(words[1], out x) && TryNumber(words[2], out z)) TapWorld(new Vector3(x, 0, z));
+			else if (words.Length == 2) TapObject(words[1]);
+			else output.WriteLine("Usage: tap NAME | tap X Z");
+			break;
+		case "swipe":
+			Swipe();
+			break;
+		case "tilt":
+			if (words.Length == 3 && TryNumber(words[1], out x) && TryNumber(words[2], out z)) Host.SetAcceleration(new Vector3(x, z, 0));
+			else output.WriteLine("Usage: tilt X Y");
+			break;
+		case "press":
+			if (words.Length == 2) Press(words[1]);
+			else output.WriteLine("Usage: press BUTTON");
+			break;
+		case "select":
+			if (words.Length >= 3) Select(words[1], string.Join(" ", words, 2, words.Length - 2));
+			else output.WriteLine("Usage: select POPUP ITEM");
+			break;
+		case "show":
+			Show();
+			break;
+		case "prefs":
+			foreach (var entry in PlayerPrefs.All) output.WriteLine(entry.Key + " = " + entry.Value.Substring(2));
+			break;
+		default:
+			output.WriteLine("Unknown command: " + words[0] + " (wait, tap, swipe, tilt, press, select, show, prefs)");
+			break;
+		}
+	}
+
+	static bool TryNumber (string word, out float value)
+	{
+		return float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+	}
+
+	public void Wait (float seconds)
+	{
+		int frames = (int)Math.Round(seconds / FrameSeconds);
+		for (int i = 0; i < frames && !Host.QuitRequested; i++) Host.Step(FrameSeconds);
+	}
+
+	/// <summary>A touch: one frame as it begins, one as it ends.</summary>
+	void Touch (Vector2 screen)
+	{
+		Host.SetTouch(TouchPhase.Began, screen, new Vector2(0, 0));
+		Host.Step(FrameSeconds);
+		Host.SetTouch(TouchPhase.Ended, screen, new Vector2(0, 0));
+		Host.Step(FrameSeconds);
+		Host.ClearTouches();
+	}
+
+	void Swipe ()
+	{
+		Vector2 start = new Vector2(Screen.width / 2, Screen.height / 2);
+		Host.SetTouch(TouchPhase.Began, start, new Vector2(0, 0));
+		Host.Step(FrameSeconds);
+		Host.SetTouch(TouchPhase.Moved, start + new Vector2(60, 0), new Vector2(60, 0));
+		Host.Step(FrameSeconds);
+		Host.SetTouch(TouchPhase.Ended, start + new Vector2(60, 0), new Vector2(0, 0));
+		Host.Step(FrameSeconds);
+		Host.ClearTouches();
+	}
+
+	void TapWorld (Vector3 point)
+	{
+		Camera cam = Camera.main;
+		if (cam == null) {
+			Touch(new Vector2(Screen.width / 2, Screen.height / 2));
+			return;
+		}
+		Vector3 screen = cam.WorldToScreenPoint(point);
+		if (screen.z <= 0 || screen.x < 0 || screen.y < 0 || screen.x > Screen.width || screen.y > Screen.height) {
+			output.WriteLine("That point is not on screen.");
+			return;
+		}
+		Touch(screen);
+	}
+
+	void TapObject (string name)
+	{
+		GameObject go = GameObject.Find(name);
+		if (go == null) {
+			output.WriteLine("No active object named " + name + ".");
+			return;
+		}
+		BoxCollider box = go.GetComponent<BoxCollider>();
+		TapWorld(box != null ? go.transform.position + box.center : go.transform.position);
+	}
+
+	/// <summary>As NGUI's touch: OnPress down and up, then the button's message, while it is active and enabled.</summary>
+	void Press (string name)
+	{
+		GameObject go = GameObject.Find(name);
+		UIButton button = go != null ? go.GetComponent<UIButton>() : null;
+		if (button == null) {
+			output.WriteLine("No button named " + name + " on screen.");
+			return;
+		}
+		if (!button.isEnabled) {
+			output.WriteLine("Button " + name + " is disabled.");
+			return;
+		}
+		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+	}
+
+	void Select (string name, string item)
+	{
+		GameObject go = GameObject.Find(name);
+		UIPopupList list = go != null ? go.GetComponent<UIPopupList>() : null;
+		if (list == null) {
+			output.WriteLine("No popup list named " + name + " on screen.");
+		} else if (!list.items.Contains(item)) {
+			output.WriteLine(name + " has no item " + item + " (" + string.Join(", ", list.items) + ").");
+		} else {
+			list.selection = item;
+		}
+	}
+
+	/// <summary>The screen as text: scene, labels, fills and the tagged objects.</summary>
+	public void Show ()
+	{
+		StringBuilder text = new StringBuilder("Scene: " + Host.CurrentScene + Environment.NewLine);
+		foreach (GameObject go in Host.SceneObjects) {
+			if (!go.active) continue;
+			UILabel label = go.GetComponent<UILabel>();
+			if (label != null && label.text.Length > 0) {
+				text.Append("  label " + go.name + ": \"" + label.text.Replace("\n", " / ") + "\"");
+				text.AppendLine(label.alpha < 0.99f ? string.Format(CultureInfo.InvariantCulture, " (alpha {0:0.00})", label.alpha) : "");
+			}
+			UIFilledSprite fill = go.GetComponent<UIFilledSprite>();
+			if (fill != null) text.AppendLine(string.Format(CultureInfo.InvariantCulture, "  fill {0}: {1:0.00}", go.name, fill.fillAmount));
+			if (go.tag != "Untagged") text.AppendLine("  " + go.tag + " " + go.name + " at " + go.transform.position);
+		}
+		output.Write(text.ToString());
+	}
+}
