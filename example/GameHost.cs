@@ -90,9 +90,10 @@ public class GameHost
 		Host.ClearTouches();
 	}
 
+	/// <summary>A drag along the bottom edge of the screen, clear of what the scene shows.</summary>
 	void Swipe ()
 	{
-		Vector2 start = new Vector2(Screen.width / 2, Screen.height / 2);
+		Vector2 start = new Vector2(Screen.width / 4, 4);
 		Host.SetTouch(TouchPhase.Began, start, new Vector2(0, 0));
 		Host.Step(FrameSeconds);
 		Host.SetTouch(TouchPhase.Moved, start + new Vector2(60, 0), new Vector2(60, 0));
@@ -142,7 +143,8 @@ public class GameHost
 			return;
 		}
 		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
-		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		Host.Step(FrameSeconds);
+		if (go.active) go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
 	}
 
@@ -159,12 +161,16 @@ public class GameHost
 		}
 	}
 
-	/// <summary>The screen as text: scene, labels, fills and the tagged objects.</summary>
+	/// <summary>The screen as text: scene, labels, fills, the tagged objects, then the sprites and buttons shown.</summary>
 	public void Show ()
 	{
 		StringBuilder text = new StringBuilder("Scene: " + Host.CurrentScene + Environment.NewLine);
+		StringBuilder sprites = new StringBuilder(), buttons = new StringBuilder();
 		foreach (GameObject go in Host.SceneObjects) {
 			if (!go.active) continue;
+			UIButton button = go.GetComponent<UIButton>();
+			if (button != null) buttons.Append(" " + go.name + (button.isEnabled ? "" : "(off)"));
+			else if (go.GetComponent<UISprite>() != null && go.GetComponent<UIFilledSprite>() == null) sprites.Append(" " + go.name);
 			UILabel label = go.GetComponent<UILabel>();
 			if (label != null && label.text.Length > 0) {
 				text.Append("  label " + go.name + ": \"" + label.text.Replace("\n", " / ") + "\"");
@@ -174,6 +180,8 @@ public class GameHost
 			if (fill != null) text.AppendLine(string.Format(CultureInfo.InvariantCulture, "  fill {0}: {1:0.00}", go.name, fill.fillAmount));
 			if (go.tag != "Untagged") text.AppendLine("  " + go.tag + " " + go.name + " at " + go.transform.position);
 		}
+		if (sprites.Length > 0) text.AppendLine("  sprites:" + sprites);
+		if (buttons.Length > 0) text.AppendLine("  buttons:" + buttons);
 		output.Write(text.ToString());
 	}
 }

@@ -11,6 +11,7 @@ public static partial class Scenes
 		Host.RegisterScene("BadMinions", BadMinions);
 		Host.RegisterScene("Intro", Intro);
 		Host.RegisterScene("LoadingScreen", LoadingScreen);
+		Host.RegisterScene("DemoJogo", DemoJogo);
 		Host.RegisterScene("Final", Final);
 		Host.RegisterScene("Credits", Credits);
 	}

@@ -436,7 +436,7 @@ public class GameManager : MonoBehaviour {
 		// Coaaaarcuu !?
 		iTween.ScaleTo(shop, new Vector3(0.12593f, 0.12593f, 0.12593f), 0.5f);
 		
-		shop.SendMessage("RightSignParticle", 0f);
+		shop.SendMessage("RightSignParticle", 0);
 		
 		mySecCam[0].active = true;
 		mySecCam[1].active = true;

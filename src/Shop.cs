@@ -505,7 +505,7 @@ public class Shop : MonoBehaviour
 			GameManager.soundIsActive = true;
 			soundButtons[0].SetActiveRecursively(true);
 			soundButtons[1].SetActiveRecursively(false);
-			myCam.SendMessage("HeyMrDJ",0.0f);
+			myCam.SendMessage("HeyMrDJ",0);
 		}
 	}
 	
@@ -1777,9 +1777,7 @@ public class Shop : MonoBehaviour
 	void NothingIsMaChoice()
 	{
 		buttonSound.SendMessage("PlayAudioNow");
-		// Passes a float 0 while the other choices pass ints, so the receiver gets a boxed float
-		// here.
-		tempWeapon.SendMessage("WhatIsTheCorrectSE",0.0f);
+		tempWeapon.SendMessage("WhatIsTheCorrectSE",0);
 		iTween.ScaleTo(elementPanel,iTween.Hash("scale",new Vector3(0.01f,0.01f,0.01f),"time",0.2f,"easetype",iTween.EaseType.linear,"oncompletetarget",gameObject,"oncomplete","CloseElementChoice"));
 		WeaponAttributes();
 	}
@@ -1791,7 +1789,7 @@ public class Shop : MonoBehaviour
 	
 	/// <summary>
 	/// Preselects the slot this weapon already occupies. Otherwise both slot marks are cleared and
-	/// a slot must be chosen. Keys read without defaults here return 0 if unset.
+	/// a slot must be chosen. The slot defaults 0 and 3 are those of Awake and OkLetsEquip.
 	/// </summary>
 	void EquipWeapon()
 	{
@@ -1799,9 +1797,9 @@ public class Shop : MonoBehaviour
 		equipPanel.SetActiveRecursively(true);
 		equipPanel.transform.localScale = new Vector3(0.01f,0.01f,0.01f);
 		iTween.ScaleTo(equipPanel,iTween.Hash("scale",new Vector3(1,1,1),"time",0.5f,"easetype",iTween.EaseType.easeOutElastic));
-		if(weaponNumber==PlayerPrefs.GetInt("LWU")){
+		if(weaponNumber==PlayerPrefs.GetInt("LWU",0)){
 			Slot1();
-		}else if(weaponNumber==PlayerPrefs.GetInt("LWU2")){
+		}else if(weaponNumber==PlayerPrefs.GetInt("LWU2",3)){
 			Slot2();
 		}else{
 			foreach(GameObject tempObj in equipPseudoButtons){

@@ -6,7 +6,8 @@ public class EndingTests
 	public void LoadingScreenLoadsTheGame ()
 	{
 		using (Play play = new Play("LoadingScreen")) {
-			Assert.Contains("DemoJogo", play.Do("wait 0.1"));
+			play.Do("wait 0.1");
+			Assert.Equal("DemoJogo", play.Scene);
 		}
 	}
 

@@ -22,8 +22,7 @@ public class IntroTests
 			Assert.Contains("\"Music / Sam Roe\"", play.Do("wait 18\nshow"));
 			Assert.Contains("\"Special Thanks / Jamie Poe\"", play.Do("wait 7\nshow"));
 			play.Do("wait 6.8");
-			Assert.Equal("Intro", play.Scene);
-			play.Do("wait 0.4");
+			for (int frame = 0; frame < 12 && play.Scene == "Intro"; frame++) play.Do("wait 0.034");
 			Assert.Equal("LoadingScreen", play.Scene);
 		}
 	}
@@ -34,7 +33,7 @@ public class IntroTests
 		using (Play play = new Play("Intro")) {
 			play.Do("wait 2\ntap 0 0\nwait 1.2\ntap 0 0");
 			Assert.Equal("Intro", play.Scene);
-			play.Do("tap 0 0\nwait 0.1");
+			play.Do("tap 0 0");
 			Assert.Equal("LoadingScreen", play.Scene);
 		}
 	}

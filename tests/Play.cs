@@ -1,7 +1,7 @@
 // Drives the example's host as a player would: typed commands, and the screen as `show` prints it.
 using System;
 using System.IO;
-using UnityEngine.Hosting;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -10,12 +10,20 @@ public sealed class Play : IDisposable
 {
 	readonly string prefs = Path.GetTempFileName();
 	readonly StringWriter output = new StringWriter();
-	public readonly GameHost Host;
+	public GameHost Host;
 
-	public Play (string scene)
+	/// <summary>Starts the scene on a fresh phone whose saved values are the given KEY=VALUE integers.</summary>
+	public Play (string scene, params string[] saved)
 	{
-		File.Delete(prefs);
+		File.WriteAllLines(prefs, Array.ConvertAll(saved, s => s.Replace("=", "=i:")));
+		Start(scene);
+	}
+
+	/// <summary>Quits and starts the scene again with the same saved values, as a new run of the program.</summary>
+	public void Start (string scene)
+	{
 		UnityEngine.Random.seed = 7;
+		GameManager.soundIsActive = true;
 		Host = new GameHost(prefs, output);
 		Host.Start(scene);
 	}
@@ -29,6 +37,8 @@ public sealed class Play : IDisposable
 		foreach (string line in commands.Split('\n')) Host.Execute(line);
 		return output.ToString();
 	}
+
+	public T Get<T> (string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
 	public void Dispose () { File.Delete(prefs); }
 }
