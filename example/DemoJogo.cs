@@ -117,7 +117,7 @@ public static partial class Scenes
 		BuildPlayer(player, playerObject, managerObject, shopObject, cameraObject, ui);
 		BuildManager(manager, player, shopObject, cameraObject, ui, buttonSound);
 		BuildShop(shop, manager, shopObject, cameraObject, playerObject, ui, buttonSound);
-		BuildPrefabs(manager, player);
+		BuildPrefabs();
 	}
 
 	static void BuildPlayer (Player player, GameObject playerObject, GameObject managerObject, GameObject shopObject, GameObject cameraObject, GameObject ui)
@@ -360,8 +360,11 @@ public static partial class Scenes
 		return Host.RegisterPrefab(go.name, go);
 	}
 
-	static void BuildPrefabs (GameManager manager, Player player)
+	static void BuildPrefabs ()
 	{
+		GameObject coin = CoinPrefab();
+		List<GameObject> hexModels = HexModels();
+		for (int i = 1; i <= 10; i++) EnemyPrefab(i, coin, hexModels);
 		foreach (int emoticon in new[] { 2, 3, 7 }) Host.RegisterPrefab("Emoticon" + emoticon.ToString("000"), Obj("Emoticon" + emoticon.ToString("000"), Vector3.zero));
 	}
 
@@ -407,8 +410,8 @@ public static partial class Scenes
 			shop.signList.Add(sign);
 			if (i < 4) shop.signParticle.Add(Obj("ShopSignParticle" + i, sign.transform.position + new Vector3(0, 0.3f, 0)));
 		}
-		MakeSign(Obj("WahSign", InView(PlayViewPosition, PlayViewRotation, -1.1f, 0.5f, 4)), 1);
-		MakeSign(Obj("AchievementsSign", InView(PlayViewPosition, PlayViewRotation, 1.1f, 0.5f, 4)), 2);
+		MakeSign(Obj("WahSign", new Vector3(-1.3f, 0.2f, 1.5f)), 1);
+		MakeSign(Obj("AchievementsSign", new Vector3(-0.5f, 0.2f, 1.5f)), 2);
 		shop.newHand = Sprite("PotionHintHand", ui);
 		shop.newHandSon = Obj("PotionHintFinger", ui.transform.position, shop.newHand);
 		shop.newHandRef = Obj("PotionHintTarget", ui.transform.position + new Vector3(0, -0.2f, 0), shop.newHand);

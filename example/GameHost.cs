@@ -105,28 +105,41 @@ public class GameHost
 
 	void TapWorld (Vector3 point)
 	{
-		Camera cam = Camera.main;
-		if (cam == null) {
-			Touch(new Vector2(Screen.width / 2, Screen.height / 2));
-			return;
-		}
-		Vector3 screen = cam.WorldToScreenPoint(point);
-		if (screen.z <= 0 || screen.x < 0 || screen.y < 0 || screen.x > Screen.width || screen.y > Screen.height) {
-			output.WriteLine("That point is not on screen.");
-			return;
-		}
-		Touch(screen);
+		Vector2 screen;
+		if (OnScreen(point, out screen)) Touch(screen);
+		else output.WriteLine("That point is not on screen.");
 	}
 
+	static bool OnScreen (Vector3 point, out Vector2 screen)
+	{
+		Camera cam = Camera.main;
+		Vector3 p = cam != null ? cam.WorldToScreenPoint(point) : new Vector3(Screen.width / 2, Screen.height / 2, 1);
+		screen = new Vector2(p.x, p.y);
+		return p.z > 0 && p.x >= 0 && p.y >= 0 && p.x <= Screen.width && p.y <= Screen.height;
+	}
+
+	/// <summary>Touches the first object of that name whose collider (or a child's) is on screen.</summary>
 	void TapObject (string name)
 	{
-		GameObject go = GameObject.Find(name);
-		if (go == null) {
-			output.WriteLine("No active object named " + name + ".");
-			return;
+		bool found = false;
+		foreach (GameObject go in Host.SceneObjects) {
+			if (!go.active || go.name != name) continue;
+			found = true;
+			Vector3 point = go.transform.position;
+			foreach (Collider c in go.GetComponentsInChildren<Collider>()) {
+				BoxCollider box = c as BoxCollider;
+				if (box != null && box.enabled && c.gameObject.layer != 2) {
+					point = box.transform.position + box.center;
+					break;
+				}
+			}
+			Vector2 screen;
+			if (OnScreen(point, out screen)) {
+				Touch(screen);
+				return;
+			}
 		}
-		BoxCollider box = go.GetComponent<BoxCollider>();
-		TapWorld(box != null ? go.transform.position + box.center : go.transform.position);
+		output.WriteLine(found ? name + " is not on screen." : "No active object named " + name + ".");
 	}
 
 	/// <summary>As NGUI's touch: OnPress down and up, then the button's message, while it is active and enabled.</summary>

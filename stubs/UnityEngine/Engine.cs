@@ -353,11 +353,16 @@ namespace UnityEngine
 				if (body != null) go.transform.position = go.transform.position + body.velocity * dt;
 			}
 			List<Collider> live = Live(false);
+			int count = live.Count;
+			Vector3[] min = new Vector3[count], max = new Vector3[count];
+			bool[] boxed = new bool[count];
+			for (int i = 0; i < count; i++) boxed[i] = live[i].Bounds(out min[i], out max[i]);
 			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
-			for (int i = 0; i < live.Count; i++) {
-				for (int j = i + 1; j < live.Count; j++) {
-					Collider a = live[i], b = live[j];
-					if ((a.isTrigger || b.isTrigger) && Overlap(a, b)) now.Add(new KeyValuePair<Collider, Collider>(a, b));
+			for (int i = 0; i < count; i++) {
+				for (int j = i + 1; j < count; j++) {
+					if ((live[i].isTrigger || live[j].isTrigger) && boxed[i] && boxed[j] && Overlap(min[i], max[i], min[j], max[j])) {
+						now.Add(new KeyValuePair<Collider, Collider>(live[i], live[j]));
+					}
 				}
 			}
 			HashSet<KeyValuePair<Collider, Collider>> before = touching;
@@ -372,10 +377,8 @@ namespace UnityEngine
 
 		static bool Usable (Collider c) { return !c.destroyed && c.enabled && c.gameObject.activeSelf; }
 
-		static bool Overlap (Collider a, Collider b)
+		static bool Overlap (Vector3 amin, Vector3 amax, Vector3 bmin, Vector3 bmax)
 		{
-			Vector3 amin, amax, bmin, bmax;
-			if (!a.Bounds(out amin, out amax) || !b.Bounds(out bmin, out bmax)) return false;
 			return amin.x <= bmax.x && bmin.x <= amax.x && amin.y <= bmax.y && bmin.y <= amax.y && amin.z <= bmax.z && bmin.z <= amax.z;
 		}
 

@@ -104,11 +104,34 @@ namespace UnityEngine.Hosting
 
 		internal static void RequestScene (string name) { pendingScene = name; }
 
-		/// <summary>Runs one frame of the given real seconds.</summary>
+		/// <summary>Runs one frame of the given real seconds: Start, Update, coroutines, animations, physics, destroys.</summary>
 		public static void Step (float seconds)
 		{
 			frame++;
 			Time.Advance(seconds);
+			List<MonoBehaviour> behaviours = StartNew();
+			foreach (MonoBehaviour b in behaviours) {
+				if (Runs(b) && b.started) Messages.CallLifecycle(b, "Update");
+			}
+			Coroutines.Tick();
+			foreach (GameObject go in objects.ToArray()) {
+				Animation anim = go.activeSelf ? go.GetComponent<Animation>() : null;
+				if (anim != null) anim.Advance(Time.deltaTime);
+			}
+			// What this frame created gets its Start before the triggers can reach it.
+			StartNew();
+			Physics.Step(Time.deltaTime);
+			TickDestroys(Time.deltaTime);
+			if (pendingScene != null) {
+				string name = pendingScene;
+				pendingScene = null;
+				LoadScene(name);
+			}
+		}
+
+		/// <summary>Calls Start on the behaviours that run and haven't started; returns all the scene's behaviours.</summary>
+		static List<MonoBehaviour> StartNew ()
+		{
 			List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 			foreach (GameObject go in objects.ToArray()) {
 				foreach (Component c in go.components.ToArray()) {
@@ -121,21 +144,7 @@ namespace UnityEngine.Hosting
 					Messages.CallLifecycle(b, "Start");
 				}
 			}
-			foreach (MonoBehaviour b in behaviours) {
-				if (Runs(b) && b.started) Messages.CallLifecycle(b, "Update");
-			}
-			Coroutines.Tick();
-			foreach (GameObject go in objects.ToArray()) {
-				Animation anim = go.activeSelf ? go.GetComponent<Animation>() : null;
-				if (anim != null) anim.Advance(Time.deltaTime);
-			}
-			Physics.Step(Time.deltaTime);
-			TickDestroys(Time.deltaTime);
-			if (pendingScene != null) {
-				string name = pendingScene;
-				pendingScene = null;
-				LoadScene(name);
-			}
+			return behaviours;
 		}
 
 		static bool Runs (MonoBehaviour b)

@@ -103,6 +103,16 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
+		/// <summary>The components of this object and its active children.</summary>
+		public T[] GetComponentsInChildren<T> () where T : Component
+		{
+			List<T> found = new List<T>();
+			foreach (GameObject go in Hierarchy()) {
+				if (go.activeSelf) found.AddRange(go.GetComponents<T>());
+			}
+			return found.ToArray();
+		}
+
 		internal IEnumerable<GameObject> Hierarchy ()
 		{
 			yield return this;
