@@ -121,10 +121,18 @@ public class GameHost
 	/// <summary>Touches the first object of that name whose collider (or a child's) is on screen.</summary>
 	void TapObject (string name)
 	{
-		bool found = false;
+		Vector2 screen;
+		GameObject go = Touchable(name, out screen);
+		if (go != null) Touch(screen);
+		else output.WriteLine(GameObject.Find(name) != null ? name + " is not on screen." : "No active object named " + name + ".");
+	}
+
+	/// <summary>The object that `tap NAME` touches: the first active one of that name on screen.</summary>
+	public GameObject Touchable (string name, out Vector2 screen)
+	{
+		screen = new Vector2(0, 0);
 		foreach (GameObject go in Host.SceneObjects) {
 			if (!go.active || go.name != name) continue;
-			found = true;
 			Vector3 point = go.transform.position;
 			foreach (Collider c in go.GetComponentsInChildren<Collider>()) {
 				BoxCollider box = c as BoxCollider;
@@ -133,13 +141,9 @@ public class GameHost
 					break;
 				}
 			}
-			Vector2 screen;
-			if (OnScreen(point, out screen)) {
-				Touch(screen);
-				return;
-			}
+			if (OnScreen(point, out screen)) return go;
 		}
-		output.WriteLine(found ? name + " is not on screen." : "No active object named " + name + ".");
+		return null;
 	}
 
 	/// <summary>As NGUI's touch: OnPress down and up, then the button's message, while it is active and enabled.</summary>

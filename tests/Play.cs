@@ -40,5 +40,33 @@ public sealed class Play : IDisposable
 
 	public T Get<T> (string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
+	public int Count (string name)
+	{
+		int count = 0;
+		foreach (GameObject go in UnityEngine.Hosting.Host.SceneObjects) {
+			if (go.active && go.name == name) count++;
+		}
+		return count;
+	}
+
+	/// <summary>A script's private state, read to check what the screen doesn't show.</summary>
+	public static T Field<T> (object owner, string name)
+	{
+		return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(owner);
+	}
+
+	/// <summary>Waits until `tap NAME` would touch an object of that name within the distance of the player.</summary>
+	public GameObject Approach (string name, float distance)
+	{
+		Transform player = GameObject.Find("Player").transform;
+		for (int i = 0; i < 300; i++) {
+			Vector2 screen;
+			GameObject go = Host.Touchable(name, out screen);
+			if (go != null && Vector3.Distance(go.transform.position, player.position) < distance) return go;
+			Do("wait 0.1");
+		}
+		throw new Exception("No " + name + " came near the player.");
+	}
+
 	public void Dispose () { File.Delete(prefs); }
 }

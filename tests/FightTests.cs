@@ -1,0 +1,93 @@
+using UnityEngine;
+using Xunit;
+
+public class FightTests
+{
+	const string StartWave = "wait 5.5\npress PlayTheGame\nwait 4";
+
+	static Player Hero { get { return GameObject.Find("Player").GetComponent<Player>(); } }
+
+	[Fact]
+	public void StoryWaveSpawnsItsEnemiesAndEndsBackInTheShop ()
+	{
+		using (Play play = new Play("DemoJogo", "LiO=1", "GA=7")) {
+			Assert.Contains("WaveLabel: \"Wave 1\"", play.Do(StartWave + "\nshow"));
+			int most = 0;
+			for (int i = 0; i < 600 && !play.Do("show").Contains("WaveComplete"); i++) {
+				most = System.Math.Max(most, play.Count("Enemy001Body"));
+				play.Do("wait 0.1");
+			}
+			Assert.Equal(4, most);
+			string screen = play.Do("show");
+			Assert.Contains("fill KillBar: 1.00", screen);
+			Assert.DoesNotContain("\"Wave 1\"", screen);
+			Assert.Contains("WaveLabel", screen);
+			screen = play.Do("wait 15\nshow\nprefs");
+			Assert.Contains("RecordValue: \"0-2\"", screen);
+			Assert.Contains("Player Player at (0.00, 0.12, 0.00)", screen);
+			Assert.Contains("WN = 2", screen);
+			Assert.Contains("AVL06 = 15", screen);
+			Assert.Contains("GA = " + GameManager.goldAmmount, screen);
+		}
+	}
+
+	[Fact]
+	public void PlayerSlidesWithinTheArenaChangesWeaponsAndStrikes ()
+	{
+		using (Play play = new Play("DemoJogo", "LiO=1")) {
+			play.Do(StartWave + "\ntap 1 1\nwait 0.1");
+			Assert.Equal(1, play.Count("TouchEffect(Clone)"));
+			Assert.Contains("Player Player at (1.00, 0.12, 1.00)", play.Do("wait 0.5\nshow"));
+			play.Do("tap AchievementsSign\nwait 0.3");
+			Assert.True(Hero.myThreeWeapons[1].active);
+			Assert.False(Hero.myThreeWeapons[0].active);
+			play.Do("tap AchievementsSign\nwait 0.3");
+			Assert.True(Hero.myThreeWeapons[2].active);
+			Assert.Equal("Potion000(Clone)", Hero.myThreeWeapons[2].name);
+			play.Do("tap AchievementsSign\nwait 0.3");
+			Assert.True(Hero.myThreeWeapons[0].active);
+			Assert.Contains("Player Player at (3.10, 0.12, 3.00)", play.Do("tap 2.5 2.5\nwait 1\ntap 4.2 3\nwait 1\nshow"));
+			play.Do("tap 2 2\nwait 1");
+			Enemy slime = play.Approach("Enemy001Body", 2.5f).GetComponent<Enemy>();
+			play.Do("tap Enemy001Body\nwait 0.8");
+			Assert.True(Vector3.Distance(Hero.transform.position, slime.transform.position) < 0.8f);
+			Assert.Equal(7f, Play.Field<float>(slime, "currentHitPoints"));
+			Assert.Contains("fill RageBar: 0.05", play.Do("show"));
+		}
+	}
+
+	[Fact]
+	public void FloorTapWithAnEnemyChosenJumps ()
+	{
+		using (Play play = new Play("DemoJogo", "LiO=1")) {
+			play.Do(StartWave);
+			play.Approach("Enemy001Body", 2.5f);
+			play.Do("tap Enemy001Body\nwait 0.8");
+			Vector3 landing = Hero.transform.position + new Vector3(0.5f, 0, 0.5f);
+			play.Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "tap {0} {1}", landing.x, landing.z));
+			Assert.True(Hero.animation.IsPlaying("jump"));
+			play.Do("wait 0.5");
+			Assert.False(Hero.animation.IsPlaying("jump"));
+			Assert.True(Vector3.Distance(landing, Hero.transform.position) < 0.01f);
+		}
+	}
+
+	[Fact]
+	public void ThrownPotionsFlyToTheEnemyAndBreakWithTheirElement ()
+	{
+		using (Play play = new Play("DemoJogo", "LiO=1", "LPU=1")) {
+			play.Do(StartWave + "\ntap AchievementsSign\nwait 0.3\ntap AchievementsSign\nwait 0.3");
+			Assert.Equal("Potion001(Clone)", Hero.myThreeWeapons[2].name);
+			for (int throws = 0; throws < 2; throws++) {
+				GameObject potion = Hero.myThreeWeapons[2];
+				Enemy target = play.Approach("Enemy001Body", 2.5f).GetComponent<Enemy>();
+				play.Do("tap Enemy001Body\nwait 0.3");
+				Assert.Null(potion.transform.parent);
+				play.Do("wait 1");
+				Assert.False(potion);
+				Assert.NotSame(potion, Hero.myThreeWeapons[2]);
+				if (throws == 1) Assert.True(Play.Field<bool>(target, "isFrozen"));
+			}
+		}
+	}
+}
