@@ -12,10 +12,10 @@ public sealed class Play : IDisposable
 	readonly StringWriter output = new StringWriter();
 	public GameHost Host;
 
-	/// <summary>Starts the scene on a fresh phone whose saved values are the given KEY=VALUE integers.</summary>
+	/// <summary>Starts the scene on a fresh phone whose saved values are the given KEY=VALUE numbers (floats have a point).</summary>
 	public Play (string scene, params string[] saved)
 	{
-		File.WriteAllLines(prefs, Array.ConvertAll(saved, s => s.Replace("=", "=i:")));
+		File.WriteAllLines(prefs, Array.ConvertAll(saved, s => s.Replace("=", s.Contains(".") ? "=f:" : "=i:")));
 		Start(scene);
 	}
 
@@ -39,6 +39,13 @@ public sealed class Play : IDisposable
 	}
 
 	public T Get<T> (string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+
+	public GameObject Hero { get { return GameObject.Find("Player"); } }
+
+	public string TapNear (Vector3 point, float dx, float dz)
+	{
+		return Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "tap {0} {1}", point.x + dx, point.z + dz));
+	}
 
 	public int Count (string name)
 	{
