@@ -90,4 +90,18 @@ public class FightTests
 			}
 		}
 	}
+
+	[Fact]
+	public void APotionTypeWithNoneLeftKeepsNoneAfterTheWave ()
+	{
+		using (Play play = new Play("DemoJogo", "LiO=1", "P1Qtd=0")) {
+			play.Do(StartWave);
+			for (int i = 0; i < 900 && !play.Do("prefs").Contains("WN = 2"); i++) play.Do("wait 0.1");
+			play.Do("wait 12\nswipe\nwait 1.5\ntap ShopSign4\nwait 0.6\npress EquipIcePot\npress WeaponPanelOff\nwait 0.3\nswipe\nwait 1.5\npress PlayTheGame\nwait 4");
+			for (int i = 0; i < 900 && !play.Do("prefs").Contains("WN = 3"); i++) play.Do("wait 0.1");
+			string saved = play.Do("wait 1\nprefs");
+			Assert.Contains("P0Qtd = 5", saved);
+			Assert.Contains("P1Qtd = 0", saved);
+		}
+	}
 }

@@ -47,6 +47,18 @@ public sealed class Play : IDisposable
 		return Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "tap {0} {1}", point.x + dx, point.z + dz));
 	}
 
+	/// <summary>Slides the player to the floor point, a step at a time while it is off screen.</summary>
+	public void WalkTo (Vector3 point)
+	{
+		for (int i = 0; i < 12; i++) {
+			Vector3 from = Hero.transform.position, to = new Vector3(point.x, from.y, point.z);
+			if (Vector3.Distance(from, to) < 0.05f) return;
+			Vector3 step = Vector3.Distance(from, to) > 1 ? from + (to - from).normalized : to;
+			TapNear(step, 0, 0);
+			Do("wait 0.5");
+		}
+	}
+
 	public int Count (string name)
 	{
 		int count = 0;
