@@ -365,6 +365,7 @@ public static partial class Scenes
 		GameObject coin = CoinPrefab();
 		List<GameObject> hexModels = HexModels();
 		for (int i = 1; i <= 10; i++) EnemyPrefab(i, coin, hexModels);
+		for (int i = 1; i <= 5; i++) BossPrefab(i, coin);
 		foreach (int emoticon in new[] { 2, 3, 7 }) Host.RegisterPrefab("Emoticon" + emoticon.ToString("000"), Obj("Emoticon" + emoticon.ToString("000"), Vector3.zero));
 	}
 

@@ -59,6 +59,22 @@ public sealed class Play : IDisposable
 		}
 	}
 
+	/// <summary>Strikes whatever enemy comes near until the condition holds; false if it never did.</summary>
+	public bool Fight (Func<bool> until, float seconds)
+	{
+		for (float waited = 0; waited < seconds; waited += 0.2f) {
+			if (until()) return true;
+			GameObject near = null;
+			foreach (GameObject go in UnityEngine.Hosting.Host.SceneObjects) {
+				Vector2 screen;
+				if (near == null && go.active && go.CompareTag("Enemy") && go.GetComponent<Enemy>() != null && go.collider.enabled
+					&& Vector3.Distance(go.transform.position, Hero.transform.position) < 2.5f && Host.Touchable(go.name, out screen) != null) near = go;
+			}
+			Do(near != null ? "tap " + near.name + "\nwait 0.2" : "wait 0.2");
+		}
+		return until();
+	}
+
 	public int Count (string name)
 	{
 		int count = 0;
