@@ -45,8 +45,10 @@ public static partial class Scenes
 		return Obj(name, parent.transform.position, parent).AddComponent<ParticleSystem>();
 	}
 
+	/// <summary>A box collider; a trigger sits on layer 2 (Ignore Raycast), so that taps go through it.</summary>
 	static BoxCollider Box (GameObject go, Vector3 size, Vector3 center, bool trigger)
 	{
+		if (trigger) go.layer = 2;
 		BoxCollider box = go.AddComponent<BoxCollider>();
 		box.size = size;
 		box.center = center;
@@ -286,18 +288,19 @@ public static partial class Scenes
 		trap.gameManager = managerObject;
 		trap.player = player;
 		trap.towerNumber = number;
-		trap.trapProtection = Obj("TowerShield" + number, place, tower);
+		Vector3 down = tower.transform.position;
+		trap.trapProtection = Obj("TowerShield" + number, down, tower);
 		trap.trapParticle = new List<ParticleSystem>();
 		for (int i = 0; i < 15; i++) trap.trapParticle.Add(Particles("TowerParticle" + number + "_" + i, tower));
 		trap.trapColliders = new List<GameObject>();
 		for (int i = 0; i < 5; i++) {
 			Vector3 zone = i < 4 ? Quaternion.Euler(0, i * 90, 0) * new Vector3(0, 0, 1f) : Vector3.zero;
-			GameObject area = Obj("TowerZone" + number + "_" + i, place + zone, tower);
+			GameObject area = Obj("TowerZone" + number + "_" + i, down + zone, tower);
 			Box(area, i < 4 ? new Vector3(0.9f, 1, 0.9f) : new Vector3(2.2f, 1, 2.2f), Vector3.zero, true);
 			area.AddComponent<TrapTrigger>().myTrapFather = tower;
 			trap.trapColliders.Add(area);
 		}
-		trap.playerDetector = Obj("TowerDetector" + number, place, tower);
+		trap.playerDetector = Obj("TowerDetector" + number, down, tower);
 		Box(trap.playerDetector, new Vector3(1.4f, 1, 1.4f), Vector3.zero, true);
 		trap.playerDetector.AddComponent<TrapAtkChange>().myTrapFather = tower;
 		trap.rotSpeed = 90f;

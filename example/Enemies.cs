@@ -31,9 +31,9 @@ public static partial class Scenes
 	static readonly EnemyKind[] EnemyKinds = {
 		new EnemyKind(10, 0, 0.6f, 0.5f, 2, 1, false),
 		new EnemyKind(12, 0, 0.5f, 2.5f, 2, 0, true),
-		new EnemyKind(15, 1, 0.6f, 0.5f, 3, 0, true, 1, 1),
+		new EnemyKind(15, 1, 0.6f, 0.5f, 2, 0, true),
 		new EnemyKind(18, 1, 0.5f, 0.5f, 3, 2, true),
-		new EnemyKind(15, 2, 1f, 0.5f, 3, 0, true),
+		new EnemyKind(15, 2, 1f, 0.5f, 3, 0, true, 1, 1),
 		new EnemyKind(20, 2, 0.8f, 0.5f, 4, 2, true),
 		new EnemyKind(25, 3, 0.5f, 0.5f, 3, 0, true, 2, 0),
 		new EnemyKind(22, 2, 0.6f, 2.5f, 3, 0, true),
@@ -122,7 +122,7 @@ public static partial class Scenes
 		enemy.raycastStartPosition = Obj(name + "RayStart", body.transform.position + new Vector3(0, 0, 0.2f), body);
 		enemy.coin = coin;
 		enemy.stopMoveStopMove = true;
-		enemy.timeBetweenAtk = 3f;
+		enemy.timeBetweenAtk = 4f;
 		enemy.totalHitPoints = kind.hitPoints;
 		enemy.naturalArmor = kind.armour;
 		enemy.deathParticle = EffectPrefab(name + "Death", 1f).GetComponent<ParticleSystem>();

@@ -292,9 +292,9 @@ public class Player : MonoBehaviour {
 	
 	#region normal moves
 	public void SoItHasBegun (int potNumber, int potQtd) {
+		potAmmount = potQtd;
 		if (potQtd > 0){
 			potionNumber = potNumber;
-			potAmmount = potQtd;
 			// The potion prefab is found by name with a three-digit number, e.g. potion 4 loads
 			// "Potion004". Layer 2 is Unity's Ignore Raycast layer, so taps pass through the held
 			// item.
