@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class IntroTests
@@ -28,10 +29,17 @@ public class IntroTests
 	}
 
 	[Fact]
-	public void TwoTapsWithinASecondSkipTheIntro ()
+	public void TiltMovesTheCameraAndTwoTapsWithinASecondSkipTheIntro ()
 	{
 		using (Play play = new Play("Intro")) {
-			play.Do("wait 2\ntap 0 0\nwait 1.2\ntap 0 0");
+			Transform cam = UnityEngine.Camera.main.transform;
+			play.Do("wait 1");
+			Assert.Equal(0f, cam.localPosition.x);
+			Assert.Equal(-150f, cam.localPosition.z);
+			play.Do("tilt -1 0.5\nwait 1");
+			Assert.Equal(-25f, cam.localPosition.x);
+			Assert.Equal(150f, cam.localPosition.z);
+			play.Do("tilt 0 0\nwait 2\ntap 0 0\nwait 1.2\ntap 0 0");
 			Assert.Equal("Intro", play.Scene);
 			play.Do("tap 0 0");
 			Assert.Equal("LoadingScreen", play.Scene);

@@ -16,7 +16,6 @@ namespace UnityEngine
 
 		public static float timeScale = 1f;
 		public static float deltaTime { get; private set; }
-		public static float time { get { return (float)exactTime; } }
 		public static float realtimeSinceStartup { get { return (float)realtime; } }
 
 		internal static void Advance (float seconds)
@@ -70,8 +69,6 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static string loadedLevelName { get { return Host.CurrentScene; } }
-
 		public static void LoadLevel (string name) { Host.RequestScene(name); }
 
 		public static AsyncOperation LoadLevelAsync (string name)
@@ -169,11 +166,6 @@ namespace UnityEngine
 		readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 
 		public void SetTexture (string propertyName, Texture texture) { textures[propertyName] = texture; }
-		public Texture GetTexture (string propertyName)
-		{
-			Texture t;
-			return textures.TryGetValue(propertyName, out t) ? t : null;
-		}
 	}
 
 	public class Renderer : Component
@@ -391,7 +383,7 @@ namespace UnityEngine
 
 	public enum PlayMode { StopSameLayer, StopAll }
 
-	public enum WrapMode { Default, Once, Loop }
+	public enum WrapMode { Once, Loop }
 
 	public class AnimationEvent
 	{

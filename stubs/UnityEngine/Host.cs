@@ -359,12 +359,7 @@ namespace UnityEngine.Hosting
 			object current = c.routine.Current;
 			c.resumeFrame = Host.frame + 1;
 			c.resumeTime = 0;
-			c.waitingFor = null;
-			if (current is WaitForSeconds) {
-				c.resumeTime = Time.exactTime + ((WaitForSeconds)current).seconds;
-			} else if (current is Coroutine) {
-				c.waitingFor = (Coroutine)current;
-			}
+			if (current is WaitForSeconds) c.resumeTime = Time.exactTime + ((WaitForSeconds)current).seconds;
 		}
 
 		internal static void Tick ()
@@ -376,7 +371,6 @@ namespace UnityEngine.Hosting
 					continue;
 				}
 				if (Host.frame < c.resumeFrame || Time.exactTime + 1e-6 < c.resumeTime) continue;
-				if (c.waitingFor != null && !c.waitingFor.done) continue;
 				Advance(c);
 			}
 			running.RemoveAll(c => c.done);

@@ -245,7 +245,6 @@ namespace UnityEngine
 		internal bool done;
 		internal long resumeFrame;
 		internal double resumeTime;
-		internal Coroutine waitingFor;
 	}
 
 	public class WaitForSeconds
