@@ -208,7 +208,8 @@ namespace UnityEngine
 		public static int seed { set { source = new System.Random(value); } }
 
 		public static int Range (int min, int max) { return max <= min ? min : source.Next(min, max); }
-		public static float Range (float min, float max) { return min + (float)source.NextDouble() * (max - min); }
+		/// <summary>Both ends included.</summary>
+		public static float Range (float min, float max) { return min + (float)(source.Next() / (double)(int.MaxValue - 1)) * (max - min); }
 	}
 
 	public struct Ray
