@@ -107,4 +107,23 @@ public class CombatTests
 			Assert.False(Play.Field<bool>(Hero, "isFrozen"));
 		}
 	}
+
+	[Fact]
+	public void ReplayedWavesPayLessPerCoin ()
+	{
+		// Furthest wave, then what a slime's coin (5) pays on wave 1: 1 to 4 behind takes 2 off,
+		// 5 to 10 behind halves it, more than 10 behind divides by 5.
+		int[,] cases = { { 1, 5 }, { 3, 3 }, { 8, 2 }, { 13, 1 } };
+		for (int i = 0; i < cases.GetLength(0); i++) {
+			using (Play play = new Play("DemoJogo", "LiO=1", "WN=" + cases[i, 0], "ws00=210030540", "ws200=111")) {
+				play.Do("wait 5.5");
+				for (int back = 1; back < cases[i, 0]; back++) play.Do("press BackWave");
+				play.Do("press PlayTheGame\nwait 4");
+				Strike(play);
+				GameObject coin = GameObject.Find("Coin(Clone)");
+				string screen = play.Do("wait 0.5\nshow");
+				Assert.True(coin ? coin.GetComponent<Coin>().coinValue == cases[i, 1] : screen.Contains("GoldGain0: \"+" + cases[i, 1] + "\""), "wave " + cases[i, 0]);
+			}
+		}
+	}
 }
