@@ -61,7 +61,7 @@ public class GameHost
 			Show();
 			break;
 		case "prefs":
-			foreach (var entry in PlayerPrefs.All) output.WriteLine(entry.Key + " = " + entry.Value.Substring(2));
+			foreach (System.Collections.Generic.KeyValuePair<string, string> entry in PlayerPrefs.All) output.WriteLine(entry.Key + " = " + entry.Value.Substring(2));
 			break;
 		default:
 			output.WriteLine("Unknown command: " + words[0] + " (wait, tap, swipe, tilt, press, select, show, prefs)");
@@ -74,7 +74,7 @@ public class GameHost
 		return float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 	}
 
-	public void Wait (float seconds)
+	void Wait (float seconds)
 	{
 		int frames = (int)Math.Round(seconds / FrameSeconds);
 		for (int i = 0; i < frames && !Host.QuitRequested; i++) Host.Step(FrameSeconds);
