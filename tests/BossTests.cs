@@ -4,14 +4,11 @@ using Xunit;
 
 public class BossTests
 {
-	const string StartWave = "wait 5.5\npress PlayTheGame\nwait 4";
-	const string Strong = "ws00=210990500";
-
 	[Fact]
 	public void BossWaveEndsOnceTheBossAndItsMinionsAreDead ()
 	{
-		using (Play play = new Play("DemoJogo", "LiO=1", "WN=5", Strong)) {
-			Assert.Contains("WaveLabel: \"Boss Wave !\"", play.Do(StartWave + "\nshow"));
+		using (Play play = new Play("DemoJogo", "LiO=1", "WN=5", Play.Strong)) {
+			Assert.Contains("WaveLabel: \"Boss Wave !\"", play.Do(Play.StartWave + "\nshow"));
 			play.Do("wait 2.5");
 			Assert.Equal(1, play.Count("Boss01(Clone)"));
 			Assert.True(play.Fight(() => play.Count("Boss01(Clone)") == 0, 60));
@@ -40,7 +37,7 @@ public class BossTests
 		};
 		for (int boss = 1; boss <= 5; boss++) {
 			using (Play play = new Play("DemoJogo", "LiO=1", "WN=" + boss * 5)) {
-				play.Do(StartWave);
+				play.Do(Play.StartWave);
 				bool seen = false;
 				for (int i = 0; i < 600 && !seen && !Player.playerIsDead; i++) {
 					play.Do("wait 0.1");

@@ -3,8 +3,6 @@ using Xunit;
 
 public class CombatTests
 {
-	const string StartWave = "wait 5.5\npress PlayTheGame\nwait 4";
-
 	static Player Hero { get { return GameObject.Find("Player").GetComponent<Player>(); } }
 	static GameManager Manager { get { return GameObject.Find("GameManager").GetComponent<GameManager>(); } }
 
@@ -20,7 +18,7 @@ public class CombatTests
 	public void ArmourTakesItsTenthsOffAStrike ()
 	{
 		using (Play play = new Play("DemoJogo", "LiO=1", "N0=1")) {
-			play.Do(StartWave);
+			play.Do(Play.StartWave);
 			Enemy slime = Strike(play);
 			Assert.Equal(20f - (3f - 3f * 2 / 10), Play.Field<float>(slime, "currentHitPoints"), 3);
 		}
@@ -31,7 +29,7 @@ public class CombatTests
 	{
 		// Effect value 40 makes every hit roll its element.
 		using (Play play = new Play("DemoJogo", "LiO=1", "ws00=210030540", "ws200=112")) {
-			play.Do(StartWave);
+			play.Do(Play.StartWave);
 			Enemy slime = Strike(play);
 			Assert.True(Play.Field<bool>(slime, "isFrozen"));
 			play.Do("wait 15");
@@ -40,12 +38,12 @@ public class CombatTests
 			Assert.False(Play.Field<bool>(slime, "isFrozen"));
 		}
 		using (Play play = new Play("DemoJogo", "LiO=1", "ws00=210030540", "ws200=111")) {
-			play.Do(StartWave);
+			play.Do(Play.StartWave);
 			Strike(play);
 			Assert.Equal(1, Manager.numberOfEnemiesKilledInTheWave);
 		}
 		using (Play play = new Play("DemoJogo", "LiO=1", "ws00=210030540", "ws200=114")) {
-			play.Do(StartWave);
+			play.Do(Play.StartWave);
 			Enemy slime = Strike(play);
 			Assert.False(slime.gameObject.active);
 			Assert.Equal(1, play.Count("HexModel0(Clone)") + play.Count("HexModel1(Clone)") + play.Count("HexModel2(Clone)")
@@ -55,7 +53,7 @@ public class CombatTests
 			Assert.True(!slime || slime.gameObject.active);
 		}
 		using (Play play = new Play("DemoJogo", "LiO=1", "ws00=210030540", "ws200=115")) {
-			play.Do(StartWave);
+			play.Do(Play.StartWave);
 			Strike(play);
 			Assert.Equal(1, Play.Field<int[]>(Manager, "achieValueList")[16]);
 		}
@@ -65,7 +63,7 @@ public class CombatTests
 	public void PoisonTicksUntilTheEnemyDies ()
 	{
 		using (Play play = new Play("DemoJogo", "LiO=1", "LPU=2")) {
-			play.Do(StartWave + "\ntap AchievementsSign\nwait 0.3\ntap AchievementsSign\nwait 0.3");
+			play.Do(Play.StartWave + "\ntap AchievementsSign\nwait 0.3\ntap AchievementsSign\nwait 0.3");
 			Enemy slime = null;
 			for (int throws = 0; throws < 2; throws++) {
 				slime = play.Approach("Enemy001Body", 2.5f).GetComponent<Enemy>();
@@ -82,7 +80,7 @@ public class CombatTests
 	public void DeadEnemyDropsACoinThatCountsTheGoldUp ()
 	{
 		using (Play play = new Play("DemoJogo", "LiO=1", "GA=40", "ws00=210030540", "ws200=111")) {
-			play.Do(StartWave);
+			play.Do(Play.StartWave);
 			Strike(play);
 			GameObject coin = GameObject.Find("Coin(Clone)");
 			if (coin) play.TapNear(coin.transform.position, 0, 0);
@@ -97,7 +95,7 @@ public class CombatTests
 	public void EnemyHitsHurtAndFreezeThePlayerUntilTenTaps ()
 	{
 		using (Play play = new Play("DemoJogo", "LiO=1", "WN=16")) {
-			play.Do(StartWave);
+			play.Do(Play.StartWave);
 			for (int i = 0; i < 200 && !Play.Field<bool>(Hero, "isFrozen"); i++) play.Do("wait 0.1");
 			Assert.True(Play.Field<float>(Hero, "currentHealth") < 50);
 			Assert.Contains("TapThis", play.Do("wait 1.1\nshow"));

@@ -3,15 +3,13 @@ using Xunit;
 
 public class FightTests
 {
-	const string StartWave = "wait 5.5\npress PlayTheGame\nwait 4";
-
 	static Player Hero { get { return GameObject.Find("Player").GetComponent<Player>(); } }
 
 	[Fact]
 	public void StoryWaveSpawnsItsEnemiesAndEndsBackInTheShop ()
 	{
 		using (Play play = new Play("DemoJogo", "LiO=1", "GA=7")) {
-			Assert.Contains("WaveLabel: \"Wave 1\"", play.Do(StartWave + "\nshow"));
+			Assert.Contains("WaveLabel: \"Wave 1\"", play.Do(Play.StartWave + "\nshow"));
 			int most = 0;
 			for (int i = 0; i < 600 && !play.Do("show").Contains("WaveComplete"); i++) {
 				most = System.Math.Max(most, play.Count("Enemy001Body"));
@@ -35,7 +33,7 @@ public class FightTests
 	public void PlayerSlidesWithinTheArenaChangesWeaponsAndStrikes ()
 	{
 		using (Play play = new Play("DemoJogo", "LiO=1")) {
-			play.Do(StartWave + "\ntap 1 1\nwait 0.1");
+			play.Do(Play.StartWave + "\ntap 1 1\nwait 0.1");
 			Assert.Equal(1, play.Count("TouchEffect(Clone)"));
 			Assert.Contains("Player Player at (1.00, 0.12, 1.00)", play.Do("wait 0.5\nshow"));
 			play.Do("tap AchievementsSign\nwait 0.3");
@@ -60,7 +58,7 @@ public class FightTests
 	public void FloorTapWithAnEnemyChosenJumps ()
 	{
 		using (Play play = new Play("DemoJogo", "LiO=1")) {
-			play.Do(StartWave);
+			play.Do(Play.StartWave);
 			play.Approach("Enemy001Body", 2.5f);
 			play.Do("tap Enemy001Body\nwait 0.8");
 			Vector3 landing = Hero.transform.position + new Vector3(0.5f, 0, 0.5f);
@@ -76,7 +74,7 @@ public class FightTests
 	public void ThrownPotionsFlyToTheEnemyAndBreakWithTheirElement ()
 	{
 		using (Play play = new Play("DemoJogo", "LiO=1", "LPU=1")) {
-			play.Do(StartWave + "\ntap AchievementsSign\nwait 0.3\ntap AchievementsSign\nwait 0.3");
+			play.Do(Play.StartWave + "\ntap AchievementsSign\nwait 0.3\ntap AchievementsSign\nwait 0.3");
 			Assert.Equal("Potion001(Clone)", Hero.myThreeWeapons[2].name);
 			for (int throws = 0; throws < 2; throws++) {
 				GameObject potion = Hero.myThreeWeapons[2];
@@ -95,7 +93,7 @@ public class FightTests
 	public void APotionTypeWithNoneLeftKeepsNoneAfterTheWave ()
 	{
 		using (Play play = new Play("DemoJogo", "LiO=1", "P1Qtd=0")) {
-			play.Do(StartWave);
+			play.Do(Play.StartWave);
 			for (int i = 0; i < 900 && !play.Do("prefs").Contains("WN = 2"); i++) play.Do("wait 0.1");
 			play.Do("wait 12\nswipe\nwait 1.5\ntap ShopSign4\nwait 0.6\npress EquipIcePot\npress WeaponPanelOff\nwait 0.3\nswipe\nwait 1.5\npress PlayTheGame\nwait 4");
 			for (int i = 0; i < 900 && !play.Do("prefs").Contains("WN = 3"); i++) play.Do("wait 0.1");

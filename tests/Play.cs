@@ -8,6 +8,11 @@ using Xunit;
 
 public sealed class Play : IDisposable
 {
+	/// <summary>From the play screen into the first frames of a wave.</summary>
+	public const string StartWave = "wait 5.5\npress PlayTheGame\nwait 4";
+	/// <summary>A saved Short Sword of damage 99, which fells any enemy in a strike or two.</summary>
+	public const string Strong = "ws00=210990500";
+
 	readonly string prefs = Path.GetTempFileName();
 	readonly StringWriter output = new StringWriter();
 	public GameHost Host;

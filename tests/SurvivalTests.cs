@@ -3,12 +3,10 @@ using Xunit;
 
 public class SurvivalTests
 {
-	const string Strong = "ws00=210990500";
-
 	[Fact]
 	public void SurvivalRaisesTheBossTierAndKeepsTheBestCountAtDeath ()
 	{
-		using (Play play = new Play("DemoJogo", "SiO=1", "LiO=1", "NoB=1", Strong)) {
+		using (Play play = new Play("DemoJogo", "SiO=1", "LiO=1", "NoB=1", Play.Strong)) {
 			play.Do("wait 5.5\npress StoryToSurvival\nwait 0.5\npress PlayTheGame\nwait 4");
 			Assert.Equal(1, play.Count("Boss01(Clone)"));
 			play.Do("wait 3");
@@ -30,7 +28,7 @@ public class SurvivalTests
 	[Fact]
 	public void ClearingWaveTwentyFiveLoopsTheStoryAndShowsTheEnding ()
 	{
-		using (Play play = new Play("DemoJogo", "LiO=1", "WN=25", "AVL22=2", Strong)) {
+		using (Play play = new Play("DemoJogo", "LiO=1", "WN=25", "AVL22=2", Play.Strong)) {
 			play.Do("wait 5.5\npress PlayTheGame\nwait 4");
 			Assert.True(play.Fight(() => play.Scene == "Final", 200));
 			string saved = play.Do("prefs");

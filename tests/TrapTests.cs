@@ -3,16 +3,13 @@ using Xunit;
 
 public class TrapTests
 {
-	const string StartWave = "wait 5.5\npress PlayTheGame\nwait 4";
-	const string Strong = "ws00=210990500";
-
 	static float Health { get { return Play.Field<float>(GameObject.Find("Player").GetComponent<Player>(), "currentHealth"); } }
 
 	[Fact]
 	public void TowersRiseHurtInTheirZonesBlastNearbyAndFallToStrikes ()
 	{
-		using (Play play = new Play("DemoJogo", "LiO=1", "WN=7", Strong)) {
-			play.Do(StartWave + "\nwait 1");
+		using (Play play = new Play("DemoJogo", "LiO=1", "WN=7", Play.Strong)) {
+			play.Do(Play.StartWave + "\nwait 1");
 			GameObject tower = GameObject.Find("Tower1");
 			Assert.Equal(0f, tower.transform.position.y, 2);
 			Assert.Equal("Enemy", tower.tag);
@@ -43,8 +40,8 @@ public class TrapTests
 	[Fact]
 	public void InLaterLoopsAFallenTowerRisesAgain ()
 	{
-		using (Play play = new Play("DemoJogo", "LiO=1", "WN=7", "N0=1", "BV=20.0", "BiO=1", Strong)) {
-			play.Do(StartWave + "\nwait 1");
+		using (Play play = new Play("DemoJogo", "LiO=1", "WN=7", "N0=1", "BV=20.0", "BiO=1", Play.Strong)) {
+			play.Do(Play.StartWave + "\nwait 1");
 			GameObject tower = GameObject.Find("Tower1");
 			play.WalkTo(new Vector3(1.6f, 0, -1.51f));
 			play.Do("tap Tower1");

@@ -3,15 +3,13 @@ using Xunit;
 
 public class WaveEventsTests
 {
-	const string StartWave = "wait 5.5\npress PlayTheGame\nwait 4";
-
 	static Player Hero { get { return GameObject.Find("Player").GetComponent<Player>(); } }
 
 	[Fact]
 	public void FullRageTappedOnThePlayerKeepsHimWholeForItsTime ()
 	{
 		using (Play play = new Play("DemoJogo", "LiO=1", "BV=20.0", "WN=16")) {
-			Assert.Contains("fill RageBar: 1.00", play.Do(StartWave + "\nshow"));
+			Assert.Contains("fill RageBar: 1.00", play.Do(Play.StartWave + "\nshow"));
 			play.Do("tap Player");
 			Assert.True(Play.Field<bool>(Hero, "berserkTime"));
 			Assert.Contains("WahShout", play.Do("show"));
@@ -22,7 +20,7 @@ public class WaveEventsTests
 			Assert.False(Play.Field<bool>(Hero, "berserkTime"));
 		}
 		using (Play play = new Play("DemoJogo", "LiO=1", "BV=20.0", "BiO=1")) {
-			play.Do(StartWave + "\ntap Player\nwait 13.8");
+			play.Do(Play.StartWave + "\ntap Player\nwait 13.8");
 			Assert.True(Play.Field<bool>(Hero, "berserkTime"));
 			play.Do("wait 0.4");
 			Assert.False(Play.Field<bool>(Hero, "berserkTime"));
@@ -33,7 +31,7 @@ public class WaveEventsTests
 	public void SpectatorsThrowAPotionThatHealsTheHurtPlayer ()
 	{
 		using (Play play = new Play("DemoJogo", "LiO=1")) {
-			play.Do(StartWave);
+			play.Do(Play.StartWave);
 			for (int i = 0; i < 600 && play.Count("SpectatorPotion(Clone)") == 0; i++) play.Do("wait 0.1");
 			GameObject pot = GameObject.Find("SpectatorPotion(Clone)");
 			play.Do("wait 2.1");
@@ -48,7 +46,7 @@ public class WaveEventsTests
 	public void DeathShowsItsMessageThenTheSceneReloads ()
 	{
 		using (Play play = new Play("DemoJogo", "WN=16", "GA=30")) {
-			play.Do(StartWave);
+			play.Do(Play.StartWave);
 			for (int i = 0; i < 900 && !Player.playerIsDead; i++) play.TapNear(Hero.transform.position, 0, 0.5f);
 			Assert.True(Player.playerIsDead);
 			Assert.Contains("DeathMessage: \"You died!\"", play.Do("wait 2.2\nshow"));
@@ -65,7 +63,7 @@ public class WaveEventsTests
 	public void PauseStopsTimeAndDimsTheScreenUntilResumed ()
 	{
 		using (Play play = new Play("DemoJogo", "LiO=1")) {
-			play.Do(StartWave + "\nwait 2\npress PauseButton\nwait 0.5");
+			play.Do(Play.StartWave + "\nwait 2\npress PauseButton\nwait 0.5");
 			Assert.Equal(0f, Time.timeScale);
 			GameObject fade = GameObject.Find("FadeOut");
 			Assert.Equal(0.5f, fade.renderer.material.color.a);
@@ -83,7 +81,7 @@ public class WaveEventsTests
 	public void FirstWaveHintsLastUntilThePlayerMovesAndStrikes ()
 	{
 		using (Play play = new Play("DemoJogo", "LiO=1")) {
-			play.Do(StartWave + "\nwait 1.5");
+			play.Do(Play.StartWave + "\nwait 1.5");
 			Assert.Equal(1, play.Count("HelpTap(Clone)"));
 			GameObject hint = GameObject.Find("HelpTapAttack(Clone)");
 			Assert.Equal(GameObject.Find("Enemy001Body").transform.parent.position, hint.transform.position);
