@@ -51,7 +51,7 @@ public static partial class Scenes
 		enemy.walkAnimationSpeed = 1f;
 		enemy.atkSpecific = 2;
 		enemy.attackCollider = Trigger(name + "Attack", body, new Vector3(0, 0, 0.5f), new Vector3(0.5f, 0.5f, 0.5f), 4 + number);
-		GameObject attack2 = Trigger(name + "Attack2", body, new Vector3(0, 0, 0.7f), new Vector3(0.8f, 0.5f, 0.8f), 5 + number);
+		GameObject attack2 = number == 5 ? null : Trigger(name + "Attack2", body, new Vector3(0, 0, 0.7f), new Vector3(0.8f, 0.5f, 0.8f), 5 + number);
 
 		string[] walk = { "StepSound", null, "StepSound", "WingSound", "MoveSound" };
 		string[] attack2Events;

@@ -206,7 +206,7 @@ public static partial class Scenes
 		manager.cam = cameraObject;
 		manager.mySecCam = new List<GameObject> { Obj("ShopCam0", Vector3.zero), Obj("ShopCam1", Vector3.zero) };
 		manager.spawnPoint = new List<GameObject> {
-			Obj("SpawnPoint0", new Vector3(-3.5f, 0.12f, 4f)), Obj("SpawnPoint1", new Vector3(3.5f, 0.12f, 4f)),
+			Obj("SpawnPoint0", new Vector3(-1.8f, 0.12f, 4f)), Obj("SpawnPoint1", new Vector3(1.8f, 0.12f, 4f)),
 			Obj("SpawnPoint2", new Vector3(3.5f, 0.12f, -2.5f)), Obj("SpawnPoint3", new Vector3(-3.5f, 0.12f, -2.5f))
 		};
 		manager.bossSpawnPoint = Obj("BossSpawnPoint", new Vector3(0, 0.12f, 4f));
@@ -454,6 +454,7 @@ public static partial class Scenes
 		Button("NextAchiev", achievements, target, "NextAchiev");
 		Button("BackAchiev", achievements, target, "BackAchiev");
 		Button("CloseAchievWindow", achievements, target, "CloseAchievWindow");
+		achievements.SetActiveRecursively(false);
 
 		// The window over the shelf: the weapon panel and its dialogs, and the potion panel.
 		GameObject overall = Obj("ShopWindow", ui.transform.position, ui);

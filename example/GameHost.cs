@@ -178,7 +178,7 @@ public class GameHost
 		}
 	}
 
-	/// <summary>The screen as text: scene, labels, fills, the tagged objects, then the sprites and buttons shown.</summary>
+	/// <summary>The screen as text: scene, labels, fills, the tagged objects, popup selections, the music, then the sprites and buttons shown.</summary>
 	public void Show ()
 	{
 		StringBuilder text = new StringBuilder("Scene: " + Host.CurrentScene + Environment.NewLine);
@@ -196,7 +196,11 @@ public class GameHost
 			UIFilledSprite fill = go.GetComponent<UIFilledSprite>();
 			if (fill != null) text.AppendLine(string.Format(CultureInfo.InvariantCulture, "  fill {0}: {1:0.00}", go.name, fill.fillAmount));
 			if (go.tag != "Untagged") text.AppendLine("  " + go.tag + " " + go.name + " at " + go.transform.position);
+			UIPopupList popup = go.GetComponent<UIPopupList>();
+			if (popup != null) text.AppendLine("  popup " + go.name + ": " + (popup.selection ?? "nothing chosen"));
 		}
+		AudioSource music = Camera.main != null ? Camera.main.GetComponent<AudioSource>() : null;
+		if (music != null) text.AppendLine(music.isPlaying ? string.Format(CultureInfo.InvariantCulture, "  music: {0} (volume {1:0.00})", music.clip.name, music.volume) : "  music: none");
 		if (sprites.Length > 0) text.AppendLine("  sprites:" + sprites);
 		if (buttons.Length > 0) text.AppendLine("  buttons:" + buttons);
 		output.Write(text.ToString());

@@ -561,6 +561,7 @@ public class Player : MonoBehaviour {
 			GameObject pot;
 			pot = myThreeWeapons[2];
 			pot.collider.isTrigger = true;
+			pot.collider.enabled = true;
 			pot.transform.parent = null;
 			
 			// The potion is released from the hand and flies to the stored destination at 4 units

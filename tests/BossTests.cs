@@ -37,7 +37,10 @@ public class BossTests
 		};
 		for (int boss = 1; boss <= 5; boss++) {
 			using (Play play = new Play("DemoJogo", "LiO=1", "WN=" + boss * 5)) {
-				play.Do(Play.StartWave);
+				play.Do(Play.StartWave + "\nwait 2.5");
+				Assert.Equal(1, play.Count("Boss0" + boss + "(Clone)"));
+				// Its second attack's trigger is off until that attack, and the Demon has none.
+				Assert.Null(GameObject.Find("Boss0" + boss + "Attack2"));
 				bool seen = false;
 				for (int i = 0; i < 600 && !seen && !Player.playerIsDead; i++) {
 					play.Do("wait 0.1");

@@ -13,6 +13,11 @@ public class FightTests
 			int most = 0;
 			for (int i = 0; i < 600 && !play.Do("show").Contains("WaveComplete"); i++) {
 				most = System.Math.Max(most, play.Count("Enemy001Body"));
+				// They come in where the player, held in the arena's octagon, can reach them.
+				foreach (GameObject go in UnityEngine.Hosting.Host.SceneObjects) {
+					Vector3 at = go.transform.position;
+					if (go.active && go.name == "Enemy001Body") Assert.True(System.Math.Abs(at.x) <= (at.z < 0 ? (at.z + 8.56f) / 1.55f : 6.1f - at.z), at.ToString());
+				}
 				play.Do("wait 0.1");
 			}
 			Assert.Equal(4, most);
@@ -44,13 +49,12 @@ public class FightTests
 			Assert.Equal("Potion000(Clone)", Hero.myThreeWeapons[2].name);
 			play.Do("tap AchievementsSign\nwait 0.3");
 			Assert.True(Hero.myThreeWeapons[0].active);
-			Assert.Contains("Player Player at (3.10, 0.12, 3.00)", play.Do("tap 2.5 2.5\nwait 1\ntap 4.2 3\nwait 1\nshow"));
-			play.Do("tap 2 2\nwait 1");
-			Enemy slime = play.Approach("Enemy001Body", 2.5f).GetComponent<Enemy>();
+			Enemy slime = play.Approach("Enemy001Body", 1.2f).GetComponent<Enemy>();
 			play.Do("tap Enemy001Body\nwait 0.8");
 			Assert.True(Vector3.Distance(Hero.transform.position, slime.transform.position) < 0.8f);
 			Assert.Equal(7f, Play.Field<float>(slime, "currentHitPoints"));
 			Assert.Contains("fill RageBar: 0.05", play.Do("show"));
+			Assert.Contains("Player Player at (3.10, 0.12, 3.00)", play.Do("tap 2.5 2.5\nwait 1\ntap 4.2 3\nwait 1\nshow"));
 		}
 	}
 
@@ -60,7 +64,10 @@ public class FightTests
 		using (Play play = new Play("DemoJogo", "LiO=1")) {
 			play.Do(Play.StartWave);
 			play.Approach("Enemy001Body", 2.5f);
-			play.Do("tap Enemy001Body\nwait 0.8");
+			play.Do("tap Enemy001Body");
+			for (int i = 0; i < 50 && !Hero.animation.IsPlaying("atk"); i++) play.Do("wait 0.02");
+			// Tapped just before the strike's lockout ends, whose crossfade to idle must not cut the jump short.
+			play.Do("wait 0.44");
 			Vector3 landing = Hero.transform.position + new Vector3(0.5f, 0, 0.5f);
 			play.Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "tap {0} {1}", landing.x, landing.z));
 			Assert.True(Hero.animation.IsPlaying("jump"));
@@ -84,7 +91,7 @@ public class FightTests
 				play.Do("wait 1");
 				Assert.False(potion);
 				Assert.NotSame(potion, Hero.myThreeWeapons[2]);
-				if (throws == 1) Assert.True(Play.Field<bool>(target, "isFrozen"));
+				Assert.True(Play.Field<bool>(target, "isFrozen"));
 			}
 		}
 	}

@@ -10,8 +10,8 @@ public sealed class Play : IDisposable
 {
 	/// <summary>From the play screen into the first frames of a wave.</summary>
 	public const string StartWave = "wait 5.5\npress PlayTheGame\nwait 4";
-	/// <summary>A saved Short Sword of damage 99, which fells any enemy in a strike or two.</summary>
-	public const string Strong = "ws00=210990500";
+	/// <summary>A saved Short Sword of damage 99 and speed 14, which fells any enemy in a strike or two.</summary>
+	public const string Strong = "ws00=210991400";
 
 	readonly string prefs = Path.GetTempFileName();
 	readonly StringWriter output = new StringWriter();
@@ -64,7 +64,7 @@ public sealed class Play : IDisposable
 		}
 	}
 
-	/// <summary>Strikes whatever enemy comes near until the condition holds; false if it never did.</summary>
+	/// <summary>Strikes whatever enemy comes near, and rages when the bar is full, until the condition holds; false if it never did.</summary>
 	public bool Fight (Func<bool> until, float seconds)
 	{
 		for (float waited = 0; waited < seconds; waited += 0.2f) {
@@ -73,8 +73,9 @@ public sealed class Play : IDisposable
 			foreach (GameObject go in UnityEngine.Hosting.Host.SceneObjects) {
 				Vector2 screen;
 				if (near == null && go.active && go.CompareTag("Enemy") && go.GetComponent<Enemy>() != null && go.collider.enabled
-					&& Vector3.Distance(go.transform.position, Hero.transform.position) < 2.5f && Host.Touchable(go.name, out screen) != null) near = go;
+					&& Vector3.Distance(go.transform.position, Hero.transform.position) < 2.5f && Host.Touchable(go.name, out screen) == go) near = go;
 			}
+			if (Do("show").Contains("fill RageBar: 1.00")) Do("tap Player");
 			Do(near != null ? "tap " + near.name + "\nwait 0.2" : "wait 0.2");
 		}
 		return until();

@@ -37,7 +37,8 @@ public class PlayScreenTests
 	public void AchievementsWindowGrantsTheFirstAndClosingClearsTheNotice ()
 	{
 		using (Play play = new Play("DemoJogo", "NewAchievs=1", "AVL24=250")) {
-			Assert.Contains("New achievement!", play.Do("wait 5.5\nshow"));
+			Assert.DoesNotContain("CloseAchievWindow", play.Do("wait 1\nshow"));
+			Assert.Contains("New achievement!", play.Do("wait 4.5\nshow"));
 			string screen = play.Do("tap AchievementsSign\nshow");
 			Assert.Contains("\"Shhh!!! It's a Secret!\"", screen);
 			Assert.Contains("AchievProgress: \"Completed\"", screen);
@@ -77,7 +78,7 @@ public class PlayScreenTests
 		using (Play play = new Play("DemoJogo")) {
 			play.Do("wait 5.5");
 			Assert.Equal(new[] { "English", "Portuguese", "French" }, play.Get<UIPopupList>("LanguagePopup").items);
-			play.Do("select LanguagePopup French");
+			Assert.Contains("popup LanguagePopup: French", play.Do("select LanguagePopup French\nshow"));
 			Assert.Equal("French", Localization.instance.currentLanguage);
 			Assert.Contains("has no item", play.Do("select LanguagePopup Klingon"));
 			Assert.Equal("French", Localization.instance.currentLanguage);
@@ -88,22 +89,12 @@ public class PlayScreenTests
 	public void MusicFollowsTheViewAndStopsWithTheSound ()
 	{
 		using (Play play = new Play("DemoJogo")) {
-			AudioSource music = Camera.main.GetComponent<AudioSource>();
-			play.Do("wait 5.5");
-			Assert.True(music.isPlaying);
-			Assert.Equal("Music0", music.clip.name);
-			play.Do("swipe\nwait 0.6");
-			Assert.Equal(0f, music.volume);
-			play.Do("wait 1");
-			Assert.Equal("Music3", music.clip.name);
-			Assert.Equal(0.25f, music.volume);
-			play.Do("swipe\nwait 1.5\npress SoundOnButton");
-			Assert.False(music.isPlaying);
-			play.Do("swipe\nwait 1.5");
-			Assert.False(music.isPlaying);
-			play.Do("swipe\nwait 1.5\npress SoundOffButton");
-			Assert.True(music.isPlaying);
-			Assert.Equal("Music0", music.clip.name);
+			Assert.Contains("music: Music0 (volume 0.25)", play.Do("wait 5.5\nshow"));
+			Assert.Contains("(volume 0.00)", play.Do("swipe\nwait 0.6\nshow"));
+			Assert.Contains("music: Music3 (volume 0.25)", play.Do("wait 1\nshow"));
+			Assert.Contains("music: none", play.Do("swipe\nwait 1.5\npress SoundOnButton\nshow"));
+			Assert.Contains("music: none", play.Do("swipe\nwait 1.5\nshow"));
+			Assert.Contains("music: Music0", play.Do("swipe\nwait 1.5\npress SoundOffButton\nshow"));
 		}
 	}
 

@@ -31,9 +31,6 @@ public class TrapTests
 			play.Do("wait 4");
 			Assert.Equal(-2f, tower.transform.position.y, 2);
 			Assert.Equal(0f, GameObject.Find("Tower0").transform.position.y, 2);
-			Assert.True(play.Fight(() => play.Do("prefs").Contains("WN = 8"), 200));
-			play.Do("wait 4");
-			for (int i = 0; i < 4; i++) Assert.Equal(-2f, GameObject.Find("Tower" + i).transform.position.y, 2);
 		}
 	}
 
@@ -51,6 +48,18 @@ public class TrapTests
 			play.Do("wait 2.6");
 			Assert.Equal(0f, tower.transform.position.y, 2);
 			Assert.Equal("Enemy", tower.tag);
+		}
+	}
+
+	[Fact]
+	public void AllTowersFallAtTheWavesEnd ()
+	{
+		using (Play play = new Play("DemoJogo", "LiO=1", "WN=7", "BV=20.0", "BiO=1", Play.Strong)) {
+			play.Do(Play.StartWave + "\nwait 1\ntap Player");
+			Assert.Equal(0f, GameObject.Find("Tower2").transform.position.y, 2);
+			Assert.True(play.Fight(() => play.Do("prefs").Contains("WN = 8"), 200));
+			play.Do("wait 4");
+			for (int i = 0; i < 4; i++) Assert.Equal(-2f, GameObject.Find("Tower" + i).transform.position.y, 2);
 		}
 	}
 }

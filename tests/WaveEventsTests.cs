@@ -49,6 +49,7 @@ public class WaveEventsTests
 			play.Do(Play.StartWave);
 			for (int i = 0; i < 900 && !Player.playerIsDead; i++) play.TapNear(Hero.transform.position, 0, 0.5f);
 			Assert.True(Player.playerIsDead);
+			Assert.Contains("fill HealthBar: 0.00", play.Do("show"));
 			Assert.Contains("DeathMessage: \"You died!\"", play.Do("wait 2.2\nshow"));
 			play.Do("wait 5");
 			Assert.False(Player.playerIsDead);

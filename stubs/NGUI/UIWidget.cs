@@ -25,7 +25,14 @@ public class UISprite : UIWidget
 
 public class UIFilledSprite : UISprite
 {
-	public float fillAmount = 1f;
+	float fill = 1f;
+
+	/// <summary>Kept within 0..1.</summary>
+	public float fillAmount
+	{
+		get { return fill; }
+		set { fill = Mathf.Clamp01(value); }
+	}
 }
 
 public static class NGUITools

@@ -407,6 +407,7 @@ namespace UnityEngine
 		public string name;
 		public AnimationClip clip;
 		internal bool playing;
+		internal float fadeLeft;
 	}
 
 	/// <summary>Plays clips by name; a playing clip advances by its speed and sends the events it passes.</summary>
@@ -428,8 +429,13 @@ namespace UnityEngine
 
 		public bool Play (string name) { return Play(name, PlayMode.StopSameLayer); }
 
+		public bool Play (string name, PlayMode mode) { return Begin(name, 0); }
+
+		/// <summary>The other clips go on playing, and sending their events, for the 0.3 s of the fade.</summary>
+		public void CrossFade (string name) { Begin(name, 0.3f); }
+
 		/// <summary>A clip that is already playing goes on from where it is, as in Unity.</summary>
-		public bool Play (string name, PlayMode mode)
+		bool Begin (string name, float fade)
 		{
 			AnimationState state = this[name];
 			if (state == null) {
@@ -437,16 +443,17 @@ namespace UnityEngine
 				return false;
 			}
 			foreach (AnimationState other in states) {
-				if (other != state) other.playing = false;
+				if (other == state || !other.playing) continue;
+				if (fade <= 0) other.playing = false;
+				else if (other.fadeLeft <= 0) other.fadeLeft = fade;
 			}
+			state.fadeLeft = 0;
 			if (!state.playing) {
 				state.time = 0;
 				state.playing = true;
 			}
 			return true;
 		}
-
-		public void CrossFade (string name) { Play(name); }
 
 		public void Stop () { foreach (AnimationState s in states) s.playing = false; }
 		public void Stop (string name)
@@ -472,6 +479,10 @@ namespace UnityEngine
 		{
 			foreach (AnimationState s in states.ToArray()) {
 				if (!s.playing) continue;
+				if (s.fadeLeft > 0 && (s.fadeLeft -= dt) <= 0) {
+					s.playing = false;
+					continue;
+				}
 				float from = s.time, to = s.time + dt * s.speed, length = s.clip.length;
 				bool loops = s.clip.wrapMode == WrapMode.Loop;
 				if (!loops && to >= length) {
