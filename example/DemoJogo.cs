@@ -7,13 +7,13 @@ using UnityEngine.Hosting;
 
 public static partial class Scenes
 {
-	static readonly Vector3 PlayViewPosition = new Vector3(-0.18f, 0.71f, -1.2f), ShopViewPosition = new Vector3(0.18f, 0.71f, -1.2f);
-	static readonly Quaternion PlayViewRotation = Quaternion.Euler(3.1f, -12, 0), ShopViewRotation = Quaternion.Euler(3.1f, 14, 0);
+	static readonly Vector3 ShopViewPosition = new Vector3(0.18f, 0.71f, -1.2f);
+	static readonly Quaternion ShopViewRotation = Quaternion.Euler(3.1f, 14, 0);
 
-	/// <summary>A point in the view of a camera at the given pose: x and y across, z ahead.</summary>
-	static Vector3 InView (Vector3 cameraPosition, Quaternion cameraRotation, float x, float y, float z)
+	/// <summary>A point in the shop view, the camera's pose there: x and y across, z ahead.</summary>
+	static Vector3 InView (float x, float y, float z)
 	{
-		return cameraPosition + cameraRotation * new Vector3(x, y, z);
+		return ShopViewPosition + ShopViewRotation * new Vector3(x, y, z);
 	}
 
 	static GameObject Sprite (string name, GameObject parent)
@@ -96,7 +96,7 @@ public static partial class Scenes
 		GameObject managerObject = Obj("GameManager", Vector3.zero);
 		GameObject playerObject = Obj("Player", new Vector3(0, 0.12f, 0));
 		GameObject cameraObject = MainCamera("Main Camera", new Vector3(0, 3, -6), new Vector3(20, 0, 0));
-		GameObject shopPosition = Obj("ShopPosition", InView(ShopViewPosition, ShopViewRotation, 0, -0.4f, 4));
+		GameObject shopPosition = Obj("ShopPosition", InView(0, -0.4f, 4));
 		GameObject shopObject = Obj("Shop", shopPosition.transform.position);
 		shopObject.transform.localScale = new Vector3(0.12593f, 0.12593f, 0.12593f);
 		GameObject buttonSound = Sound("ButtonSound");
@@ -221,7 +221,7 @@ public static partial class Scenes
 		manager.ironBarsPositions = new List<GameObject> { Obj("IronBarsDown", new Vector3(0, -2, 5.5f)), Obj("IronBarsUp", new Vector3(0, 0, 5.5f)) };
 		manager.towers = new List<Trap>();
 		for (int i = 0; i < 4; i++) manager.towers.Add(BuildTower(i, managerObject, player));
-		manager.fadeOut = Plane("FadeOut", new Vector3(0, 100, -1), 1f);
+		manager.fadeOut = Plane("FadeOut", new Vector3(0, 100, -1));
 		manager.puffSound = Sound("PuffSound");
 		manager.coinGotSound = Sound("CoinGotSound");
 		manager.tremorSound = Sound("TremorSound");
@@ -311,8 +311,6 @@ public static partial class Scenes
 		return trap;
 	}
 
-	static readonly string[] WeaponNames = { "Short Sword", "Scimitar", "Greatsword", "Axe", "Hammer", "Double Axe", "Mace", "Club", "Great Mace", "Pike", "Spear", "Halberd" };
-
 	/// <summary>Weapon NN: owned when NN is 0, 3, 6 or 9; price, stats and maxima grow within a group.</summary>
 	static GameObject WeaponPrefab (int number, Player player)
 	{
@@ -341,23 +339,30 @@ public static partial class Scenes
 		return Host.RegisterPrefab(go.name, go);
 	}
 
+	/// <summary>A potion, on the shelf or in the hand: its tag, box, renderer and the Weapon that is a pot.</summary>
+	static Weapon Potion (GameObject go, int number)
+	{
+		go.tag = "Potion";
+		Box(go, new Vector3(0.15f, 0.15f, 0.15f), Vector3.zero, false);
+		go.AddComponent<Renderer>();
+		Weapon weapon = go.AddComponent<Weapon>();
+		weapon.iAmAPot = true;
+		weapon.myNumber = number;
+		weapon.maMaterials = new List<Material>();
+		weapon.maParticles = new List<GameObject>();
+		return weapon;
+	}
+
 	/// <summary>Potion 00N: element N+1 (fire, ice, poison), thrown from the hand.</summary>
 	static GameObject PotionPrefab (int number, GameObject player)
 	{
 		GameObject go = Obj("Potion" + number.ToString("000"), Vector3.zero);
-		go.tag = "Potion";
-		Box(go, new Vector3(0.15f, 0.15f, 0.15f), Vector3.zero, false);
-		go.AddComponent<Renderer>();
 		go.AddComponent<AudioSource>();
 		go.AddComponent<PlaySound>().maSound = Clip("PotionSound");
-		Weapon weapon = go.AddComponent<Weapon>();
-		weapon.iAmAPot = true;
-		weapon.myNumber = number;
+		Weapon weapon = Potion(go, number);
 		weapon.weaponSpecialEffect = number + 1;
 		weapon.damage = 2;
 		weapon.aspd = 5;
-		weapon.maMaterials = new List<Material>();
-		weapon.maParticles = new List<GameObject>();
 		weapon.firePart = player.GetComponent<Player>().fireParticle;
 		weapon.weaponSmoke = SmokePrefab(go.name + "Smoke");
 		return Host.RegisterPrefab(go.name, go);
@@ -385,7 +390,7 @@ public static partial class Scenes
 
 		// The shelf: three slots in the shop view, the pages of weapons, the potions and the signs.
 		shop.positions = new List<GameObject>();
-		for (int i = 0; i < 3; i++) shop.positions.Add(Obj("ShelfSlot" + i, InView(ShopViewPosition, ShopViewRotation, -0.6f + 0.6f * i, -0.1f, 4), shopObject));
+		for (int i = 0; i < 3; i++) shop.positions.Add(Obj("ShelfSlot" + i, InView(-0.6f + 0.6f * i, -0.1f, 4), shopObject));
 		shop.weaponList = new List<GameObject>();
 		shop.weaponPosition = new List<GameObject>();
 		for (int i = 0; i < 12; i++) {
@@ -395,21 +400,14 @@ public static partial class Scenes
 		shop.potList = new List<GameObject>();
 		for (int i = 0; i < 3; i++) {
 			PotionPrefab(i, playerObject);
-			GameObject shelfPot = Obj("ShelfPotion" + i, InView(ShopViewPosition, ShopViewRotation, -0.9f + 0.3f * i, -0.4f, 4), shopObject);
-			shelfPot.tag = "Potion";
-			Box(shelfPot, new Vector3(0.2f, 0.2f, 0.2f), Vector3.zero, false);
-			shelfPot.AddComponent<Renderer>();
-			Weapon pot = shelfPot.AddComponent<Weapon>();
-			pot.iAmAPot = true;
-			pot.myNumber = i;
-			pot.maMaterials = new List<Material>();
-			pot.maParticles = new List<GameObject>();
+			GameObject shelfPot = Obj("ShelfPotion" + i, InView(-0.9f + 0.3f * i, -0.4f, 4), shopObject);
+			Potion(shelfPot, i);
 			shop.potList.Add(shelfPot);
 		}
 		shop.signList = new List<GameObject>();
 		shop.signParticle = new List<GameObject>();
 		for (int i = 0; i < 5; i++) {
-			GameObject sign = Obj("ShopSign" + i, InView(ShopViewPosition, ShopViewRotation, -1.2f + 0.6f * i, 0.7f, 4));
+			GameObject sign = Obj("ShopSign" + i, InView(-1.2f + 0.6f * i, 0.7f, 4));
 			MakeSign(sign, i);
 			shop.signList.Add(sign);
 			if (i < 4) shop.signParticle.Add(Obj("ShopSignParticle" + i, sign.transform.position + new Vector3(0, 0.3f, 0)));
@@ -472,13 +470,13 @@ public static partial class Scenes
 		sign.AddComponent<Sign>().signNumber = number;
 	}
 
-	/// <summary>The language popup over Localization's languages, each a plain text file.</summary>
+	/// <summary>The language popup over Localization's languages, each a TextAsset named after its language.</summary>
 	static void BuildLanguages (GameObject play)
 	{
 		Localization localization = Obj("Localization", Vector3.zero).AddComponent<Localization>();
 		string[] names = { "English", "Portuguese", "French" };
 		localization.languages = new TextAsset[names.Length];
-		for (int i = 0; i < names.Length; i++) localization.languages[i] = new TextAsset { name = names[i], text = "Play = " + names[i] };
+		for (int i = 0; i < names.Length; i++) localization.languages[i] = new TextAsset { name = names[i] };
 		GameObject popup = Sprite("LanguagePopup", play);
 		popup.AddComponent<BoxCollider>();
 		popup.AddComponent<UIPopupList>();

@@ -36,11 +36,11 @@ public static partial class Scenes
 		return go;
 	}
 
-	/// <summary>A blank placeholder with a renderer whose colour has the given alpha.</summary>
-	static GameObject Plane (string name, Vector3 position, float alpha, GameObject parent = null)
+	/// <summary>A blank placeholder with a renderer whose colour is opaque black.</summary>
+	static GameObject Plane (string name, Vector3 position, GameObject parent = null)
 	{
 		GameObject go = Obj(name, position, parent);
-		go.AddComponent<Renderer>().material = new Material { name = name, color = new Color(0, 0, 0, alpha) };
+		go.AddComponent<Renderer>().material = new Material { name = name, color = new Color(0, 0, 0, 1) };
 		return go;
 	}
 
@@ -64,10 +64,10 @@ public static partial class Scenes
 		return go;
 	}
 
-	static List<GameObject> Row (string prefix, int count, Vector3 start, Vector3 step, GameObject parent = null)
+	static List<GameObject> Row (string prefix, int count, Vector3 start, Vector3 step)
 	{
 		List<GameObject> list = new List<GameObject>();
-		for (int i = 0; i < count; i++) list.Add(Plane(prefix + i, start + step * i, 1f, parent));
+		for (int i = 0; i < count; i++) list.Add(Plane(prefix + i, start + step * i));
 		return list;
 	}
 
@@ -76,8 +76,8 @@ public static partial class Scenes
 	static void BadMinions ()
 	{
 		MainCamera("Main Camera", new Vector3(0, 0, -10), Vector3.zero);
-		Plane("Logo", new Vector3(0, 0, 1), 1f);
-		GameObject fade = Plane("FadePlane", Vector3.zero, 1f);
+		Plane("Logo", new Vector3(0, 0, 1));
+		GameObject fade = Plane("FadePlane", Vector3.zero);
 		fade.transform.localScale = new Vector3(20, 20, 1);
 		Obj("NewLogo", Vector3.zero).AddComponent<NewLogo>().fadePlane = fade;
 	}
@@ -111,7 +111,7 @@ public static partial class Scenes
 		intro.story5CharPosition = Obj("Story5CharPosition", new Vector3(4, -1, 0));
 		intro.creditsLabel = Label("CreditsLabel", "Art\nJane Doe", new Vector3(0, 3, 0));
 		intro.skipLabel = Label("SkipLabel", "Tap twice to skip", new Vector3(0, -3, 0));
-		intro.fadePlane = Plane("FadePlane", new Vector3(0, 0, -99), 1f, cam);
+		intro.fadePlane = Plane("FadePlane", new Vector3(0, 0, -99), cam);
 		intro.hitSound = Sound("HitSound");
 		intro.crowdSound = Sound("CrowdSound");
 	}
@@ -130,7 +130,7 @@ public static partial class Scenes
 		Ending ending = cam.AddComponent<Ending>();
 		ending.spriteList = Row("EndingSprite", 15, new Vector3(-3.5f, 0, 0), new Vector3(0.5f, 0, 0));
 		ending.spritePos = Row("EndingSpritePos", 15, new Vector3(-3.5f, 4, 0), new Vector3(0.5f, 0, 0));
-		ending.fadePlane = Plane("FadePlane", new Vector3(0, 0, -9), 1f);
+		ending.fadePlane = Plane("FadePlane", new Vector3(0, 0, -9));
 		ending.textLabel = Label("TextLabel", "", new Vector3(0, -2, 0));
 		ending.gameMusic = Clip("GameMusic");
 		ending.tremorSound = Sound("TremorSound");

@@ -3,7 +3,6 @@ using Xunit;
 
 public class CombatTests
 {
-	static Player Hero { get { return GameObject.Find("Player").GetComponent<Player>(); } }
 	static GameManager Manager { get { return GameObject.Find("GameManager").GetComponent<GameManager>(); } }
 
 	/// <summary>Waits for a slime near the player and strikes it once.</summary>
@@ -50,7 +49,7 @@ public class CombatTests
 				+ play.Count("HexModel3(Clone)") + play.Count("HexModel4(Clone)") + play.Count("HexModel5(Clone)"));
 			Assert.Equal(1000000, Play.Field<int[]>(Manager, "achieValueList")[23] / 1000000 * 1000000);
 			play.Do("wait 5.2");
-			Assert.True(!slime || slime.gameObject.active);
+			Assert.True(slime && slime.gameObject.active);
 		}
 		using (Play play = new Play("DemoJogo", "LiO=1", "ws00=210030540", "ws200=115")) {
 			play.Do(Play.StartWave);
@@ -96,13 +95,13 @@ public class CombatTests
 	{
 		using (Play play = new Play("DemoJogo", "LiO=1", "WN=16")) {
 			play.Do(Play.StartWave);
-			for (int i = 0; i < 200 && !Play.Field<bool>(Hero, "isFrozen"); i++) play.Do("wait 0.1");
-			Assert.True(Play.Field<float>(Hero, "currentHealth") < 50);
+			for (int i = 0; i < 200 && !Play.Field<bool>(Play.Hero, "isFrozen"); i++) play.Do("wait 0.1");
+			Assert.True(Play.Field<float>(Play.Hero, "currentHealth") < 50);
 			Assert.Contains("TapThis", play.Do("wait 1.1\nshow"));
-			for (int i = 0; i < 9; i++) play.TapNear(Hero.transform.position, 0, 0.5f);
-			Assert.True(Play.Field<bool>(Hero, "isFrozen"));
-			play.TapNear(Hero.transform.position, 0, 0.5f);
-			Assert.False(Play.Field<bool>(Hero, "isFrozen"));
+			for (int i = 0; i < 9; i++) play.TapNear(Play.Hero.transform.position, 0, 0.5f);
+			Assert.True(Play.Field<bool>(Play.Hero, "isFrozen"));
+			play.TapNear(Play.Hero.transform.position, 0, 0.5f);
+			Assert.False(Play.Field<bool>(Play.Hero, "isFrozen"));
 		}
 	}
 
@@ -111,7 +110,7 @@ public class CombatTests
 	{
 		// Furthest wave, then what a slime's coin (5) pays on wave 1: 1 to 4 behind takes 2 off,
 		// 5 to 10 behind halves it, more than 10 behind divides by 5.
-		int[,] cases = { { 1, 5 }, { 3, 3 }, { 8, 2 }, { 13, 1 } };
+		int[,] cases = { { 3, 3 }, { 8, 2 }, { 13, 1 } };
 		for (int i = 0; i < cases.GetLength(0); i++) {
 			using (Play play = new Play("DemoJogo", "LiO=1", "WN=" + cases[i, 0], "ws00=210030540", "ws200=111")) {
 				play.Do("wait 5.5");

@@ -3,8 +3,6 @@ using Xunit;
 
 public class FightTests
 {
-	static Player Hero { get { return GameObject.Find("Player").GetComponent<Player>(); } }
-
 	[Fact]
 	public void StoryWaveSpawnsItsEnemiesAndEndsBackInTheShop ()
 	{
@@ -42,16 +40,16 @@ public class FightTests
 			Assert.Equal(1, play.Count("TouchEffect(Clone)"));
 			Assert.Contains("Player Player at (1.00, 0.12, 1.00)", play.Do("wait 0.5\nshow"));
 			play.Do("tap AchievementsSign\nwait 0.3");
-			Assert.True(Hero.myThreeWeapons[1].active);
-			Assert.False(Hero.myThreeWeapons[0].active);
+			Assert.True(Play.Hero.myThreeWeapons[1].active);
+			Assert.False(Play.Hero.myThreeWeapons[0].active);
 			play.Do("tap AchievementsSign\nwait 0.3");
-			Assert.True(Hero.myThreeWeapons[2].active);
-			Assert.Equal("Potion000(Clone)", Hero.myThreeWeapons[2].name);
+			Assert.True(Play.Hero.myThreeWeapons[2].active);
+			Assert.Equal("Potion000(Clone)", Play.Hero.myThreeWeapons[2].name);
 			play.Do("tap AchievementsSign\nwait 0.3");
-			Assert.True(Hero.myThreeWeapons[0].active);
+			Assert.True(Play.Hero.myThreeWeapons[0].active);
 			Enemy slime = play.Approach("Enemy001Body", 1.2f).GetComponent<Enemy>();
 			play.Do("tap Enemy001Body\nwait 0.8");
-			Assert.True(Vector3.Distance(Hero.transform.position, slime.transform.position) < 0.8f);
+			Assert.True(Vector3.Distance(Play.Hero.transform.position, slime.transform.position) < 0.8f);
 			Assert.Equal(7f, Play.Field<float>(slime, "currentHitPoints"));
 			Assert.Contains("fill RageBar: 0.05", play.Do("show"));
 			Assert.Contains("Player Player at (3.10, 0.12, 3.00)", play.Do("tap 2.5 2.5\nwait 1\ntap 4.2 3\nwait 1\nshow"));
@@ -65,15 +63,15 @@ public class FightTests
 			play.Do(Play.StartWave);
 			play.Approach("Enemy001Body", 2.5f);
 			play.Do("tap Enemy001Body");
-			for (int i = 0; i < 50 && !Hero.animation.IsPlaying("atk"); i++) play.Do("wait 0.02");
+			for (int i = 0; i < 50 && !Play.Hero.animation.IsPlaying("atk"); i++) play.Do("wait 0.02");
 			// Tapped just before the strike's lockout ends, whose crossfade to idle must not cut the jump short.
 			play.Do("wait 0.44");
-			Vector3 landing = Hero.transform.position + new Vector3(0.5f, 0, 0.5f);
+			Vector3 landing = Play.Hero.transform.position + new Vector3(0.5f, 0, 0.5f);
 			play.Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "tap {0} {1}", landing.x, landing.z));
-			Assert.True(Hero.animation.IsPlaying("jump"));
+			Assert.True(Play.Hero.animation.IsPlaying("jump"));
 			play.Do("wait 0.5");
-			Assert.False(Hero.animation.IsPlaying("jump"));
-			Assert.True(Vector3.Distance(landing, Hero.transform.position) < 0.01f);
+			Assert.False(Play.Hero.animation.IsPlaying("jump"));
+			Assert.True(Vector3.Distance(landing, Play.Hero.transform.position) < 0.01f);
 		}
 	}
 
@@ -82,15 +80,15 @@ public class FightTests
 	{
 		using (Play play = new Play("DemoJogo", "LiO=1", "LPU=1")) {
 			play.Do(Play.StartWave + "\ntap AchievementsSign\nwait 0.3\ntap AchievementsSign\nwait 0.3");
-			Assert.Equal("Potion001(Clone)", Hero.myThreeWeapons[2].name);
+			Assert.Equal("Potion001(Clone)", Play.Hero.myThreeWeapons[2].name);
 			for (int throws = 0; throws < 2; throws++) {
-				GameObject potion = Hero.myThreeWeapons[2];
+				GameObject potion = Play.Hero.myThreeWeapons[2];
 				Enemy target = play.Approach("Enemy001Body", 2.5f).GetComponent<Enemy>();
 				play.Do("tap Enemy001Body\nwait 0.3");
 				Assert.Null(potion.transform.parent);
 				play.Do("wait 1");
 				Assert.False(potion);
-				Assert.NotSame(potion, Hero.myThreeWeapons[2]);
+				Assert.NotSame(potion, Play.Hero.myThreeWeapons[2]);
 				Assert.True(Play.Field<bool>(target, "isFrozen"));
 			}
 		}

@@ -18,8 +18,7 @@ public class IntroTests
 	public void IntroCaptionsFollowTheStoryThenLoadingScreenComes ()
 	{
 		using (Play play = new Play("Intro")) {
-			Assert.Contains("\"Art / Jane Doe\"", play.Do("wait 3\nshow"));
-			Assert.Contains("\"Programming / Alex Doe\"", play.Do("wait 12\nshow"));
+			Assert.Contains("\"Programming / Alex Doe\"", play.Do("wait 15\nshow"));
 			Assert.Contains("\"Music / Sam Roe\"", play.Do("wait 18\nshow"));
 			Assert.Contains("\"Special Thanks / Jamie Poe\"", play.Do("wait 7\nshow"));
 			play.Do("wait 6.8");

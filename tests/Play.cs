@@ -45,7 +45,8 @@ public sealed class Play : IDisposable
 
 	public T Get<T> (string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
-	public GameObject Hero { get { return GameObject.Find("Player"); } }
+	/// <summary>The scene's player.</summary>
+	public static Player Hero { get { return GameObject.Find("Player").GetComponent<Player>(); } }
 
 	public string TapNear (Vector3 point, float dx, float dz)
 	{
@@ -99,7 +100,7 @@ public sealed class Play : IDisposable
 	/// <summary>Waits until `tap NAME` would touch an object of that name within the distance of the player.</summary>
 	public GameObject Approach (string name, float distance)
 	{
-		Transform player = GameObject.Find("Player").transform;
+		Transform player = Hero.transform;
 		for (int i = 0; i < 300; i++) {
 			Vector2 screen;
 			GameObject go = Host.Touchable(name, out screen);

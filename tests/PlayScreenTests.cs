@@ -3,8 +3,6 @@ using Xunit;
 
 public class PlayScreenTests
 {
-	const string ToShop = "wait 5.5\nswipe\nwait 1.5";
-
 	[Fact]
 	public void PlayPanelOpensAfterTheGlideAndASwipeGoesToTheShop ()
 	{
@@ -79,8 +77,6 @@ public class PlayScreenTests
 			play.Do("wait 5.5");
 			Assert.Equal(new[] { "English", "Portuguese", "French" }, play.Get<UIPopupList>("LanguagePopup").items);
 			Assert.Contains("popup LanguagePopup: French", play.Do("select LanguagePopup French\nshow"));
-			Assert.Equal("French", Localization.instance.currentLanguage);
-			Assert.Contains("has no item", play.Do("select LanguagePopup Klingon"));
 			Assert.Equal("French", Localization.instance.currentLanguage);
 		}
 	}

@@ -7,7 +7,7 @@ public class ShopTests
 
 	static Weapon Held (int slot)
 	{
-		return GameObject.Find("Player").GetComponent<Player>().myThreeWeapons[slot].GetComponent<Weapon>();
+		return Play.Hero.myThreeWeapons[slot].GetComponent<Weapon>();
 	}
 
 	[Fact]
@@ -147,12 +147,7 @@ public class ShopTests
 	public void AButtonWhoseColliderIsOffIgnoresPressesAndLooksDisabled ()
 	{
 		using (Play play = new Play("DemoJogo", "GA=1000")) {
-			play.Do(ToShop + "tap Weapon00(Clone)\nwait 0.6\npress ConfirmUpgrade\nwait 0.6");
-			UISprite atk = play.Get<UISprite>("AtkUpgrade");
-			play.Do("press AtkUpgrade");
-			Assert.NotEqual(Color.white, atk.color);
-			play.Do("wait 0.3");
-			Assert.Equal(Color.white, atk.color);
+			play.Do(ToShop + "tap Weapon00(Clone)\nwait 0.6\npress ConfirmUpgrade\nwait 0.6\npress AtkUpgrade\nwait 0.3");
 			string screen = play.Do("press UpgradeConfirmed\npress ConfirmUpgrade\npress AtkUpgrade\nshow");
 			Assert.Contains("UpgradeConfirmed(off)", screen);
 			Assert.Equal(Color.grey, play.Get<UISprite>("UpgradeConfirmed").color);

@@ -3,7 +3,7 @@ using Xunit;
 
 public class TrapTests
 {
-	static float Health { get { return Play.Field<float>(GameObject.Find("Player").GetComponent<Player>(), "currentHealth"); } }
+	static float Health { get { return Play.Field<float>(Play.Hero, "currentHealth"); } }
 
 	[Fact]
 	public void TowersRiseHurtInTheirZonesBlastNearbyAndFallToStrikes ()

@@ -83,10 +83,6 @@ public class TweenColor : MonoBehaviour
 		tween.mElapsed = 0;
 		tween.mLast = Time.realtimeSinceStartup;
 		tween.enabled = true;
-		if (duration <= 0) {
-			tween.color = color;
-			tween.enabled = false;
-		}
 		return tween;
 	}
 

@@ -106,7 +106,6 @@ namespace UnityEngine
 			string v;
 			return values.TryGetValue(key, out v) && v.StartsWith("i:") ? int.Parse(v.Substring(2), CultureInfo.InvariantCulture) : defaultValue;
 		}
-		public static float GetFloat (string key) { return GetFloat(key, 0f); }
 		public static float GetFloat (string key, float defaultValue)
 		{
 			string v;
@@ -157,15 +156,13 @@ namespace UnityEngine
 
 	public class TextAsset : Object
 	{
-		public string text;
 	}
 
 	public class Material : Object
 	{
 		public Color color = Color.white;
-		readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 
-		public void SetTexture (string propertyName, Texture texture) { textures[propertyName] = texture; }
+		public void SetTexture (string propertyName, Texture texture) { }
 	}
 
 	public class Renderer : Component
@@ -186,7 +183,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		public float pitch = 1f;
 		public bool isPlaying;
 		/// <summary>The last clip started by PlayOneShot, for a reader of the state.</summary>
 		public AudioClip lastOneShot;
@@ -200,10 +196,9 @@ namespace UnityEngine
 	{
 		public float startSize = 1f;
 		public Color startColor = Color.white;
-		public bool isPlaying;
 
-		public void Play () { isPlaying = true; }
-		public void Stop () { isPlaying = false; }
+		public void Play () { }
+		public void Stop () { }
 		public void Clear () { }
 		public void Clear (bool withChildren) { }
 	}
@@ -248,12 +243,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-
-		internal virtual bool Bounds (out Vector3 min, out Vector3 max)
-		{
-			min = max = transform.position;
-			return false;
-		}
 	}
 
 	/// <summary>An axis-aligned box: center and size in world units from the object's position.</summary>
@@ -262,35 +251,33 @@ namespace UnityEngine
 		public Vector3 center;
 		public Vector3 size = Vector3.one;
 
-		internal override bool Bounds (out Vector3 min, out Vector3 max)
+		internal void Bounds (out Vector3 min, out Vector3 max)
 		{
 			Vector3 c = transform.position + center;
 			min = c - size / 2;
 			max = c + size / 2;
-			return true;
 		}
 	}
 
 	public class Rigidbody : Component
 	{
-		public float mass = 1f;
 		public Vector3 velocity;
 
-		/// <summary>One physics step (0.02 s) of the force, along the body's rotation.</summary>
-		public void AddRelativeForce (Vector3 force) { velocity = velocity + transform.rotation * force * (0.02f / mass); }
+		/// <summary>One physics step (0.02 s) of the force on a mass of 1, along the body's rotation.</summary>
+		public void AddRelativeForce (Vector3 force) { velocity = velocity + transform.rotation * force * 0.02f; }
 	}
 
 	public static class Physics
 	{
 		static HashSet<KeyValuePair<Collider, Collider>> touching = new HashSet<KeyValuePair<Collider, Collider>>();
 
-		static List<Collider> Live (bool raycastable)
+		static List<BoxCollider> Live (bool raycastable)
 		{
-			List<Collider> result = new List<Collider>();
+			List<BoxCollider> result = new List<BoxCollider>();
 			foreach (GameObject go in Host.SceneObjects) {
 				if (!go.activeSelf || (raycastable && go.layer == 2)) continue;
 				foreach (Component c in go.components) {
-					Collider col = c as Collider;
+					BoxCollider col = c as BoxCollider;
 					if (col != null && col.enabled && !col.destroyed) result.Add(col);
 				}
 			}
@@ -302,13 +289,13 @@ namespace UnityEngine
 		{
 			hit = new RaycastHit();
 			float best = float.MaxValue;
-			foreach (Collider col in Live(true)) {
+			foreach (BoxCollider col in Live(true)) {
 				Vector3 min, max;
 				float t;
-				if (col.Bounds(out min, out max) && Slab(ray, min, max, out t) && t < best) {
+				col.Bounds(out min, out max);
+				if (Slab(ray, min, max, out t) && t < best) {
 					best = t;
 					hit.collider = col;
-					hit.distance = t;
 					hit.point = ray.origin + ray.direction * t;
 				}
 			}
@@ -344,15 +331,14 @@ namespace UnityEngine
 				Rigidbody body = go.activeSelf ? go.GetComponent<Rigidbody>() : null;
 				if (body != null) go.transform.position = go.transform.position + body.velocity * dt;
 			}
-			List<Collider> live = Live(false);
+			List<BoxCollider> live = Live(false);
 			int count = live.Count;
 			Vector3[] min = new Vector3[count], max = new Vector3[count];
-			bool[] boxed = new bool[count];
-			for (int i = 0; i < count; i++) boxed[i] = live[i].Bounds(out min[i], out max[i]);
+			for (int i = 0; i < count; i++) live[i].Bounds(out min[i], out max[i]);
 			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
 			for (int i = 0; i < count; i++) {
 				for (int j = i + 1; j < count; j++) {
-					if ((live[i].isTrigger || live[j].isTrigger) && boxed[i] && boxed[j] && Overlap(min[i], max[i], min[j], max[j])) {
+					if ((live[i].isTrigger || live[j].isTrigger) && Overlap(min[i], max[i], min[j], max[j])) {
 						now.Add(new KeyValuePair<Collider, Collider>(live[i], live[j]));
 					}
 				}

@@ -407,7 +407,7 @@ namespace UnityEngine.Hosting
 	/// <summary>Instantiate: copies a hierarchy, its components and their fields.</summary>
 	internal static class Cloner
 	{
-		internal static Object Instantiate (Object original, Vector3? position, Quaternion? rotation)
+		internal static Object Instantiate (Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
@@ -415,8 +415,8 @@ namespace UnityEngine.Hosting
 			List<GameObject> made = new List<GameObject>();
 			GameObject root = CloneTree(source, null, map, pairs, made);
 			root.name = source.name + "(Clone)";
-			root.transform.position = position ?? source.transform.position;
-			root.transform.rotation = rotation ?? source.transform.rotation;
+			root.transform.position = position;
+			root.transform.rotation = rotation;
 			foreach (KeyValuePair<Component, Component> pair in pairs) CopyFields(pair.Key, pair.Value, map);
 			foreach (KeyValuePair<Component, Component> pair in pairs) pair.Value.OnCloned();
 			Host.AwakeAll(made);

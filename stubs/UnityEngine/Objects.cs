@@ -28,7 +28,6 @@ namespace UnityEngine
 		public static void Destroy (Object obj) { Destroy(obj, 0f); }
 		public static void Destroy (Object obj, float t) { if (Alive(obj)) Host.ScheduleDestroy(obj, t); }
 
-		public static Object Instantiate (Object original) { return Cloner.Instantiate(original, null, null); }
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation)
 		{
 			return Cloner.Instantiate(original, position, rotation);
@@ -48,7 +47,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject () : this("New Game Object") { }
 		public GameObject (string name)
 		{
 			this.name = name;
@@ -144,7 +142,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return mGameObject; } }
 		public Transform transform { get { return mGameObject.transform; } }
 		public override string name { get { return mGameObject.name; } set { mGameObject.name = value; } }
-		public string tag { get { return mGameObject.tag; } set { mGameObject.tag = value; } }
 
 		public bool CompareTag (string t) { return mGameObject.CompareTag(t); }
 		public T GetComponent<T> () where T : Component { return mGameObject.GetComponent<T>(); }

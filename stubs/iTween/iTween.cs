@@ -16,11 +16,11 @@ public class iTween : MonoBehaviour
 
 	string type;
 	Hashtable args;
-	bool isFrom, relative, stopped, begun, pingPong, forward = true;
+	bool isFrom, stopped, begun, pingPong, forward = true;
 	float duration, delay, elapsed, lastRealtime;
 	EaseType ease = EaseType.easeOutExpo;
 	Vector3 from, to, origin;
-	float fromValue, toValue, fromPitch, toPitch;
+	float fromValue, toValue;
 
 	public static Hashtable Hash (params object[] args)
 	{
@@ -47,7 +47,7 @@ public class iTween : MonoBehaviour
 	public static void ShakeScale (GameObject target, Vector3 amount, float time) { Launch(target, "shakescale", Hash("amount", amount, "time", time), false); }
 	public static void AudioTo (GameObject target, float volume, float pitch, float time)
 	{
-		Launch(target, "audio", Hash("volume", volume, "pitch", pitch, "time", time), false);
+		Launch(target, "audio", Hash("volume", volume, "time", time), false);
 	}
 
 	/// <summary>Ends every tween on the object at once.</summary>
@@ -139,9 +139,7 @@ public class iTween : MonoBehaviour
 			break;
 		case "audio":
 			fromValue = audio.volume;
-			fromPitch = audio.pitch;
 			toValue = Convert.ToSingle(args["volume"]);
-			toPitch = Convert.ToSingle(args["pitch"]);
 			break;
 		default:
 			to = Target(Vector3.zero, "amount");
@@ -225,7 +223,6 @@ public class iTween : MonoBehaviour
 			break;
 		case "audio":
 			audio.volume = fromValue + (toValue - fromValue) * e;
-			audio.pitch = fromPitch + (toPitch - fromPitch) * e;
 			break;
 		case "punchscale":
 			// Swings about the start and settles back on it.
