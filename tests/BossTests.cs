@@ -12,7 +12,7 @@ public class BossTests
 			play.Do("wait 2.5");
 			Assert.Equal(1, play.Count("Boss01(Clone)"));
 			Assert.True(play.Fight(() => play.Count("Boss01(Clone)") == 0, 60));
-			Assert.True(Play.Field<bool>(GameObject.Find("GameManager").GetComponent<GameManager>(), "finishBossWave"));
+			Assert.True(Play.Field<bool>(Play.Manager, "finishBossWave"));
 			Assert.Equal(1, play.Count("Coin(Clone)") + play.Count("CoinSound(Clone)"));
 			Assert.True(play.Fight(() => play.Do("prefs").Contains("WN = 6"), 60));
 		}

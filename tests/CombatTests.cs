@@ -3,8 +3,6 @@ using Xunit;
 
 public class CombatTests
 {
-	static GameManager Manager { get { return GameObject.Find("GameManager").GetComponent<GameManager>(); } }
-
 	/// <summary>Waits for a slime near the player and strikes it once.</summary>
 	static Enemy Strike (Play play)
 	{
@@ -39,7 +37,7 @@ public class CombatTests
 		using (Play play = new Play("DemoJogo", "LiO=1", "ws00=210030540", "ws200=111")) {
 			play.Do(Play.StartWave);
 			Strike(play);
-			Assert.Equal(1, Manager.numberOfEnemiesKilledInTheWave);
+			Assert.Equal(1, Play.Manager.numberOfEnemiesKilledInTheWave);
 		}
 		using (Play play = new Play("DemoJogo", "LiO=1", "ws00=210030540", "ws200=114")) {
 			play.Do(Play.StartWave);
@@ -47,14 +45,14 @@ public class CombatTests
 			Assert.False(slime.gameObject.active);
 			Assert.Equal(1, play.Count("HexModel0(Clone)") + play.Count("HexModel1(Clone)") + play.Count("HexModel2(Clone)")
 				+ play.Count("HexModel3(Clone)") + play.Count("HexModel4(Clone)") + play.Count("HexModel5(Clone)"));
-			Assert.Equal(1000000, Play.Field<int[]>(Manager, "achieValueList")[23] / 1000000 * 1000000);
+			Assert.Equal(1000000, Play.Field<int[]>(Play.Manager, "achieValueList")[23] / 1000000 * 1000000);
 			play.Do("wait 5.2");
 			Assert.True(slime && slime.gameObject.active);
 		}
 		using (Play play = new Play("DemoJogo", "LiO=1", "ws00=210030540", "ws200=115")) {
 			play.Do(Play.StartWave);
 			Strike(play);
-			Assert.Equal(1, Play.Field<int[]>(Manager, "achieValueList")[16]);
+			Assert.Equal(1, Play.Field<int[]>(Play.Manager, "achieValueList")[16]);
 		}
 	}
 

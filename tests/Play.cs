@@ -48,6 +48,9 @@ public sealed class Play : IDisposable
 	/// <summary>The scene's player.</summary>
 	public static Player Hero { get { return GameObject.Find("Player").GetComponent<Player>(); } }
 
+	/// <summary>The scene's game manager.</summary>
+	public static GameManager Manager { get { return GameObject.Find("GameManager").GetComponent<GameManager>(); } }
+
 	public string TapNear (Vector3 point, float dx, float dz)
 	{
 		return Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "tap {0} {1}", point.x + dx, point.z + dz));

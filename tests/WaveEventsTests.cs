@@ -88,7 +88,7 @@ public class WaveEventsTests
 			play.Do("wait 4.5");
 			Assert.Equal(0, play.Count("HelpTap(Clone)"));
 			play.Approach("Enemy001Body", 2.5f);
-			GameManager manager = GameObject.Find("GameManager").GetComponent<GameManager>();
+			GameManager manager = Play.Manager;
 			int hints = play.Count("HelpTapAttack(Clone)"), spawned = Play.Field<int>(manager, "numberOfEnemiesSpawnedInTheWave");
 			play.Do("tap Enemy001Body");
 			Assert.True(Play.Field<bool>(manager, "helpAtkOk"));
