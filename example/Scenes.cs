@@ -145,6 +145,8 @@ public static partial class Scenes
 		credits.musicLabels = CreditLabels("Music", "Music", 4);
 		credits.spthxLabels = CreditLabels("SpecialThanks", "Special Thanks", 7);
 		credits.betatstrsLabels = CreditLabels("BetaTesters", "Beta Testers", 3);
+		// Each beta-tester line holds its names as a child, which Credits switches with the line.
+		foreach (GameObject line in credits.betatstrsLabels) Label(line.name + "Names", "Tester", line.transform.position + new Vector3(0, -0.3f, 0), line);
 		credits.youLabels = CreditLabels("ThankYou", "Thank you for playing!", 1);
 	}
 

@@ -25,9 +25,9 @@ public class Achievs : MonoBehaviour {
 	
 	void Update () {
 		if(smoothMove){
-			// In smooth mode the timer grows by (2 - timer) per second, so it slows as it goes and
-			// never reaches 2 on its own; the leg only ends when distanceTime is below 2.
-			timer += 2 * Time.deltaTime - timer * Time.deltaTime;
+			// In smooth mode the timer grows by (2 - timer/distanceTime) per second, so it slows as
+			// it goes and still passes distanceTime, after distanceTime * ln 2 seconds.
+			timer += 2 * Time.deltaTime - timer / distanceTime * Time.deltaTime;
 		}else{
 			timer += Time.deltaTime;
 		}

@@ -317,10 +317,10 @@ public class Credits : MonoBehaviour
 	
 	IEnumerator CreditsBeta()
 	{
-		betatstrsLabels[0].active = true;
+		betatstrsLabels[0].SetActiveRecursively(true);
 		alphaLabels.Add(betatstrsLabels[0].GetComponent<UILabel>());
 		iTween.ScaleFrom(betatstrsLabels[0], iTween.Hash("scale", new Vector3(0.001f, 0.001f, 0.001f), "time", 1.5f, "easetype", iTween.EaseType.easeOutElastic));
-		betatstrsLabels[1].active = true;
+		betatstrsLabels[1].SetActiveRecursively(true);
 		alphaLabels.Add(betatstrsLabels[1].GetComponent<UILabel>());
 		iTween.ScaleFrom(betatstrsLabels[1], iTween.Hash("scale", new Vector3(0.001f, 0.001f, 0.001f), "time", 1.5f, "easetype", iTween.EaseType.easeOutElastic));
 		iTween.ValueTo(gameObject, iTween.Hash("from", 0f, "to", 1f, "time", 1f, "easetype", "linear", "onupdatetarget", gameObject, "onupdate", "TextLabelAlpha"));

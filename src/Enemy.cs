@@ -348,6 +348,10 @@ public class Enemy : MonoBehaviour {
 				attackCollider.active = false;
 			}
 
+			if (atkSpecific == 1) {
+				StopSlimeAtk();
+			}
+
 			StartCoroutine("CorrectDeathBug");
 
 			deathCount ++;
@@ -495,7 +499,7 @@ public class Enemy : MonoBehaviour {
 
 			iceBreak.gameObject.SendMessage("PlayAudioNow");
 
-			if (defaultAI) {
+			if (defaultAI && !amIDead) {
 				animation.CrossFade("idle");
 				CanRotate();
 				MoveStopMoveStopMove();
@@ -525,6 +529,7 @@ public class Enemy : MonoBehaviour {
 
 		CanRotate();
 		MoveStopMoveStopMove();
+		StartCoroutine("NeedToRotate");
 	}
 
 	void StopStopMoveStopMove () {

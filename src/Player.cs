@@ -90,7 +90,7 @@ public class Player : MonoBehaviour {
 		if (berserkValue >= berserkMax){
 			berserkValue = berserkMax;
 			iAmAngryAllTheTime.startSize = 0.3f;
-			iAmAngryAllTheTime.startColor = new Color(228f,82f,0);
+			iAmAngryAllTheTime.startColor = new Color(228f/255f,82f/255f,0);
 		}
 		
 		// Health and sliders are set again half a second later, after other Start calls may have
@@ -316,7 +316,7 @@ public class Player : MonoBehaviour {
 		
 		if (berserkValue < berserkMax){
 				iAmAngryAllTheTime.startSize = 0;	
-				iAmAngryAllTheTime.startColor = new Color(228f,82f,0);
+				iAmAngryAllTheTime.startColor = new Color(228f/255f,82f/255f,0);
 		}
 				
 		
@@ -707,7 +707,7 @@ public class Player : MonoBehaviour {
 			if (berserkValue >= berserkMax){
 				berserkValue = berserkMax;
 				iAmAngryAllTheTime.startSize = 0.3f;
-				iAmAngryAllTheTime.startColor = new Color(228f,82f,0);
+				iAmAngryAllTheTime.startColor = new Color(228f/255f,82f/255f,0);
 				
 				if (!berCoroutineIsActive){
 					WAHWarnCheck();
@@ -759,7 +759,7 @@ public class Player : MonoBehaviour {
 			yield return new WaitForSeconds(2f);
 			
 			berserkWAH.SetActiveRecursively(false);
-			iAmAngryAllTheTime.startColor = new Color(0,58,204);
+			iAmAngryAllTheTime.startColor = new Color(0,58f/255f,204f/255f);
 			
 			playerControlIsActive = true;
 			
@@ -1046,6 +1046,7 @@ public class Player : MonoBehaviour {
 			immunity = true;
 			
 			tapThis.active = false;
+			StopCoroutine("TapToBreak");
 			
 			atkIsPossible = true;
 			

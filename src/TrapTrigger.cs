@@ -16,6 +16,7 @@ public class TrapTrigger : MonoBehaviour {
     void OnTriggerEnter (Collider collider){
         if(collider.CompareTag("Player")){
 		playerIsNear = true;
+		StopAllCoroutines();
 		StartCoroutine(AttackPlayer());
 		}
 		

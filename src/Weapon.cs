@@ -236,6 +236,7 @@ public class Weapon : MonoBehaviour {
         }else{
             maMaterialsIndex = myLevel - 1;
             renderer.material = maMaterials[maMaterialsIndex];
+            PlayerPrefs.SetInt("ws2"+myNumber.ToString("00"), 100 + maMaterialsIndex*10 + currentSESkin%10);
         }
         
     }

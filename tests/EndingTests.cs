@@ -39,7 +39,9 @@ public class EndingTests
 			Assert.Contains("\"Programming\"", play.Do("wait 12\nshow"));
 			Assert.Contains("\"Music\"", play.Do("wait 10\nshow"));
 			Assert.Contains("\"Special Thanks\"", play.Do("wait 10\nshow"));
-			Assert.Contains("\"Beta Testers\"", play.Do("wait 36\nshow"));
+			string beta = play.Do("wait 36\nshow");
+			Assert.Contains("\"Beta Testers\"", beta);
+			Assert.Contains("BetaTestersLabel1Names", beta);
 			Assert.Contains("\"Thank you for playing!\"", play.Do("wait 11\nshow"));
 			play.Do("wait 3");
 			Assert.Equal("BadMinions", play.Scene);

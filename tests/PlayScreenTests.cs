@@ -23,6 +23,21 @@ public class PlayScreenTests
 	}
 
 	[Fact]
+	public void TheFairyInSmoothModeGoesOnPastEachPosition ()
+	{
+		using (Play play = new Play("DemoJogo")) {
+			play.Get<Achievs>("Fairy").smoothMove = true;
+			Transform fairy = GameObject.Find("Fairy").transform, last = GameObject.Find("FairyPosition2").transform;
+			bool reached = false;
+			for (int i = 0; i < 60 && !reached; i++) {
+				play.Do("wait 0.1");
+				reached = Vector3.Distance(fairy.position, last.position) < 0.05f;
+			}
+			Assert.True(reached);
+		}
+	}
+
+	[Fact]
 	public void WaveArrowsStayBetweenOneAndTheFurthestWave ()
 	{
 		using (Play play = new Play("DemoJogo", "WN=3", "N0=1")) {

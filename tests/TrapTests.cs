@@ -35,6 +35,27 @@ public class TrapTests
 	}
 
 	[Fact]
+	public void AZoneEnteredAgainWithinASecondStillHurtsOnceASecond ()
+	{
+		using (Play play = new Play("DemoJogo")) {
+			play.Do("wait 5.5");
+			GameObject zone = GameObject.Find("Tower1").GetComponent<Trap>().trapColliders[0];
+			zone.transform.parent = null;
+			zone.active = true;
+			Vector3 player = Play.Hero.transform.position;
+			float before = Health;
+			zone.transform.position = player;
+			play.Do("wait 0.1");
+			zone.transform.position = player + new Vector3(2, 0, 0);
+			play.Do("wait 0.1");
+			zone.transform.position = player;
+			play.Do("wait 1.5");
+			// Hurt as it enters, as it enters again, and a second later: three fire hits of 2.
+			Assert.Equal(6f, before - Health);
+		}
+	}
+
+	[Fact]
 	public void InLaterLoopsAFallenTowerRisesAgain ()
 	{
 		using (Play play = new Play("DemoJogo", "LiO=1", "WN=7", "N0=1", "BV=20.0", "BiO=1", Play.Strong)) {

@@ -267,5 +267,6 @@ namespace UnityEngine
 			return routine == null ? null : Coroutines.Start(this, routine, methodName);
 		}
 		public void StopCoroutine (string methodName) { Coroutines.Stop(this, methodName); }
+		public void StopAllCoroutines () { Coroutines.StopOwner(this); }
 	}
 }
