@@ -26,12 +26,12 @@ public class PlayScreenTests
 	public void TheFairyInSmoothModeGoesOnPastEachPosition ()
 	{
 		using (Play play = new Play("DemoJogo")) {
-			play.Get<Achievs>("Fairy").smoothMove = true;
-			Transform fairy = GameObject.Find("Fairy").transform, last = GameObject.Find("FairyPosition2").transform;
+			Achievs fairy = play.Get<Achievs>("Fairy");
+			fairy.smoothMove = true;
 			bool reached = false;
 			for (int i = 0; i < 60 && !reached; i++) {
 				play.Do("wait 0.1");
-				reached = Vector3.Distance(fairy.position, last.position) < 0.05f;
+				reached = Vector3.Distance(fairy.transform.position, fairy.positions[2].transform.position) < 0.05f;
 			}
 			Assert.True(reached);
 		}
