@@ -43,9 +43,9 @@ public class MyCamera : MonoBehaviour {
 			if(!zoomInIsActive)
 			{
 				float X = Mathf.Clamp(player.transform.position.x,-3.4f,+3.4f);
-				float Y = Mathf.Clamp(player.transform.position.z,-2.4f,5.15f);
+				float Z = Mathf.Clamp(player.transform.position.z,-2.4f,5.15f);
 				
-				transform.position = startPosition + new Vector3(X,0,Y);
+				transform.position = startPosition + new Vector3(X,0,Z);
 			}
 			else
 			transform.position = startPosition + new Vector3(player.transform.position.x,0,player.transform.position.z);

@@ -1120,12 +1120,12 @@ public class Player : MonoBehaviour {
 	}
 	
 	void BerserkTimeAdjust(){
-		int tempLiO = PlayerPrefs.GetInt("BiO",0);
+		int tempBiO = PlayerPrefs.GetInt("BiO",0);
 		
-		if (tempLiO == 0){
+		if (tempBiO == 0){
 			berserkTimeFloat = 6f;
 		}
-		else if (tempLiO == 1){
+		else if (tempBiO == 1){
 			berserkTimeFloat = 12f;
 		}
 	}

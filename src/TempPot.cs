@@ -16,9 +16,9 @@ public class TempPot : MonoBehaviour {
     /// </summary>
     void OnTriggerEnter (Collider collider){
         
-        Player tempEnemy = collider.gameObject.GetComponent<Player>();
+        Player tempPlayer = collider.gameObject.GetComponent<Player>();
         
-        if (tempEnemy){
+        if (tempPlayer){
             // Sends healingValue to the player's AddCurrentHealth.
             collider.gameObject.SendMessage("AddCurrentHealth", healingValue);
             Destroy(this.gameObject);

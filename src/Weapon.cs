@@ -138,7 +138,7 @@ public class Weapon : MonoBehaviour {
                             break;
                         case 2:
                             // With a value of 10, the slow lasts 2.5 + 3.5 = 6 s.
-                            float slowTime = 2.5f + (float)1.75 * specialEffectValue/5;
+                            float slowTime = 2.5f + 1.75f * specialEffectValue/5;
                             tempEnemy.SendMessage("ChangeMyStatus", new Vector2 (2, slowTime));
                             break;
                         case 3:
